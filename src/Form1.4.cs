@@ -5,13 +5,8 @@ using System.Text;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using dravalio.schoolmaster.smhamsu;
-using dravalio.kjuclass.ini_handle;
-using dravalio.schoolmaster.smhamsu.letter_printer;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
-using dravalio.kjuclass.setup;
-using dravalio.kjuclass.rep2082;
-using dravalio.kjuclass.document;
 namespace dravalio.schoolmaster.month_gongmun
 {
     public partial class Form1 : Form

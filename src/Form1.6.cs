@@ -8,8 +8,6 @@ using System.IO.Compression;
 using inicls;
 using System.Diagnostics.Eventing.Reader;
 
-using kjuclass;
-using set_printyangsic_monp;
 using dravalio.schoolmaster.smhamsu;
 using dravalio.g_siilsu_get;
 using dravalio.web_hamsu;
@@ -260,6 +258,7 @@ namespace dravalio.schoolmaster.month_gongmun
             ppp.Headd = headd;
             ppp.Mymode = mymode;
             ppp.G_server = g_server;
+            ppp.My_donegongmun_ok = my_donegongmun_ok;
 
             if (ppp.ShowDialog() == DialogResult.OK)
             {
@@ -416,6 +415,7 @@ namespace dravalio.schoolmaster.month_gongmun
             ppp.Headd = headd;
             ppp.Mymode = mymode;
             ppp.G_server = g_server;
+            ppp.My_donegongmun_ok = my_donegongmun_ok;
 
             if (ppp.ShowDialog() == DialogResult.OK)
             {

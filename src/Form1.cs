@@ -638,21 +638,21 @@ namespace dravalio.schoolmaster.month_gongmun
             if (anyok) return;
            
 
-                button3.Image = Image.FromFile(".\\imag" + "\\hwp00");
-                수정ToolStripMenuItem.Image = Image.FromFile(".\\imag" + "\\EditInformationHS");
-                내용입력ToolStripMenuItem.Image = Image.FromFile(".\\imag" + "\\c_fadd");
-                보기ToolStripMenuItem.Image = Image.FromFile(".\\imag" + "\\ActualSizeHS");
-                수정ToolStripMenuItem1.Image = Image.FromFile(".\\imag" + "\\EditInformationHS");
-                삭제ToolStripMenuItem.Image = Image.FromFile(".\\imag" + "\\Remove");
-                추가ToolStripMenuItem.Image = 공문추가ToolStripMenuItem.Image = Image.FromFile(".\\imag" + "\\c_fadd");
-                다른달로보내기ToolStripMenuItem.Image = Image.FromFile(".\\imag" + "\\arr_forward");
+                button3.Image = Image.FromFile("./imag" + "/hwp00");
+                수정ToolStripMenuItem.Image = Image.FromFile("./imag" + "/EditInformationHS");
+                내용입력ToolStripMenuItem.Image = Image.FromFile("./imag" + "/c_fadd");
+                보기ToolStripMenuItem.Image = Image.FromFile("./imag" + "/ActualSizeHS");
+                수정ToolStripMenuItem1.Image = Image.FromFile("./imag" + "/EditInformationHS");
+                삭제ToolStripMenuItem.Image = Image.FromFile("./imag" + "/Remove");
+                추가ToolStripMenuItem.Image = 공문추가ToolStripMenuItem.Image = Image.FromFile("./imag" + "/c_fadd");
+                다른달로보내기ToolStripMenuItem.Image = Image.FromFile("./imag" + "/arr_forward");
                 // In personal mode the generic "add" item is replaced by the hide and show items.
                 // Otherwise the document add item is relabelled as the plain add command.
                 if (mymode)
                 {
                     공문추가ToolStripMenuItem.Visible = false;
-                    숨기기ToolStripMenuItem.Image = Image.FromFile(".\\imag" + "\\EditBrightContrastHS");
-                    보이기ToolStripMenuItem.Image = Image.FromFile(".\\imag" + "\\StopHS");
+                    숨기기ToolStripMenuItem.Image = Image.FromFile("./imag" + "/EditBrightContrastHS");
+                    보이기ToolStripMenuItem.Image = Image.FromFile("./imag" + "/StopHS");
                 }
                 else
                 {
