@@ -61,9 +61,9 @@ namespace dravalio.schoolmaster.month_gongmun
             }
             for (int i = plusdy; i < labelarr_nae.Length; i++)//gridview
             {
-                // month_hangsa_nae and suhang_month are read with the same index i, so they need
-                // at least as many entries as month_nae.
-                if (month_nae.Count > i)
+                // month_hangsa_nae and suhang_month are read with the same index i. They end with
+                // the school year's last day, which can fall before the end of its week.
+                if (month_nae.Count > i && month_hangsa_nae.Count > i)
                 {
                     {
                         string ss1 = month_hangsa_nae[i];

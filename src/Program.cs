@@ -185,9 +185,11 @@ namespace dravalio.schoolmaster.month_gongmun
             pop_sc.Naes = this.comboBox_s3.Text.Trim();
             pop_sc.Yuilidx3m = this.yuilidx_3m;
             pop_sc.Show_done = this.show_done_gongmun;
-			// The planner is redrawn only when the dialog closes with OK.
+			// The planner is redrawn, and its personal list marked for upload, only when the dialog
+			// closes with OK.
 			if (pop_sc.ShowDialog() == DialogResult.OK)
 			{
+				this.myschedule_changed = true;
 				this.refresh_all();
 			}
 		}
