@@ -335,7 +335,8 @@ namespace dravalio.schoolmaster.month_gongmun
                 string weekstr = "";
                 string week_suno = "";
                 string yuil = reader[0].ToString();
-                // The leading slots before the first day of the selected month are padded with "ロ"
+                // The leading slots before the first day of the selected month that no row has
+                // filled (March, whose first week has no rows before it) are padded with "ロ"
                 // placeholders. This keeps the month_* lists aligned with the label grid index
                 // dd2.
                 if (firstyuil == "")
@@ -345,15 +346,15 @@ namespace dravalio.schoolmaster.month_gongmun
                         firstyuil = reader[1].ToString();
                         firstidx = get_firstidx_fromyuil(firstyuil);
                         dd2 = firstidx;
-                        for (int k = 0; k < firstidx; k++)
+                        for (int k = month_dd.Count; k < firstidx; k++)
                         {
                             month_nae.Add("ロ");
                             month_naep.Add("ロ");
                             month_dd.Add("ロ");
                             month_ilsu.Add("ロ");
                             month_yuil.Add("ロ");
-                            // month_hangsa_nae gets padding only for March. For other months its
-                            // indexes stay offset from the other lists by firstidx.
+                            // month_hangsa_nae gets padding only for March. Other months fill
+                            // these slots with the previous month's days.
                             if (thismonth == "3")
                             {
                                 month_hangsa_nae.Add("ロ");

@@ -176,7 +176,8 @@ namespace dravalio.schoolmaster.monthp
             if (tit == "error" || tit == "") tit = default_title(titlekey);
             tit = month + " " + tit;
             string set = inicls.IniControl.getIni(".\\print_monp.ini", "set", "setting");
-            bool sign = titlekey == "titlei" && set.Length > 2 && set[2] == '1';
+            if (set == "error" || set.Length != 5) set = "11111";
+            bool sign = titlekey == "titlei" && set[2] == '1';
 
             StringBuilder sb = new StringBuilder();
             sb.Append("<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"no\"?>\r\n<HWPML Version=\"2.8\" SubVersion=\"8.0.0.0\" Style2=\"embed\">\r\n<HEAD SecCnt=\"1\">");
