@@ -1400,6 +1400,8 @@ namespace dravalio.schoolmaster.month_gongmun
                 // Index 0 is the saved-personal-view preset, so the new setting takes effect.
                 comboBox_s1.SelectedIndex = 0;
 
+                // load_my_view_option only checks labels, and the view is saved from the labels on close.
+                reset_toolstriplabels();
                 load_my_view_option(alxx, true);
                 refresh_all();
             }
