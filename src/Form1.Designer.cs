@@ -50,7 +50,7 @@ namespace dravalio.schoolmaster.month_gongmun
             this.comboBox_s2 = search_combo("s2", 410, 100);
             this.label_s3 = (Label)bar(new Label(), "label_s3", "◆제목", 520, 48);
             this.comboBox_s3 = search_combo("s3", 570, 150);
-            this.checkBox_gongji = bar_check("checkBox_gongji", "공지사항", 725, 96, this.checkBox_gongji_CheckedChanged);
+            this.checkBox_gongji = bar_check("checkBox_gongji", "공지사항", 725, 78, this.checkBox_gongji_CheckedChanged);
             this.checkBox_done = bar_check("checkBox_done", "완료보기", 500, 78, this.checkBox_done_CheckedChanged);
             this.checkBox_hideview = bar_check("checkBox_hideview", "숨김보기", 580, 78, this.checkBox_hideview_CheckedChanged);
             this.checkBox_bokmu = bar_check("checkBox_bokmu", "복무", 411, 100, this.checkBox_bokmu_CheckedChanged);
