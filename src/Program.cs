@@ -160,9 +160,9 @@ namespace dravalio.schoolmaster.month_gongmun
 			Cursor.Current = Cursors.WaitCursor;
 			List<string> cg = this.download_fromweb_search();
 			Cursor.Current = Cursors.Default;
-			// A first entry equal to this marker is treated as a download failure. The empty list
-			// is never checked here, so cg[0] needs at least one entry.
-			if (cg[0] == "ロ")
+			// A failed batch leaves this marker in place of its days (the list starts with the "0"
+			// slot), so a marker anywhere is a download failure.
+			if (cg.Contains("ロ"))
 			{
 				this.show_popup_message("웹 서버에서 데이터를 불러오는 데 실패했습니다.\r\n"+
 				"인터넷 연결을 확인하신 후에 다시 시도해 보세요.", 
