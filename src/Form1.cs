@@ -831,6 +831,7 @@ namespace dravalio.schoolmaster.month_gongmun
         #endregion
         private void label11_Click(object sender, EventArgs e)  //달력(각요일을 누르면 연결된 패널에 클릭색 만들어 줌
         {
+            if (click_label == null) return;
             if (click_label.Tag.ToString() != "공지사항")
             {
                 // The tag is split on '_': part 0 is the cell index from 0 to 41, part 1 is the
