@@ -100,13 +100,18 @@ namespace month_gongmun.Tests
     /// <summary>Drives the planner window as a user would, on a UI thread of its own.</summary>
     public static class Ui
     {
+        static Exception answer_error;
+
+        /// <summary>Runs a test's steps on a UI thread; a test that hangs (an open dialog) fails.</summary>
         public static void Run(Action a)
         {
             Exception ex = null;
+            answer_error = null;
             Thread t = new Thread(() => { try { a(); } catch (Exception e) { ex = e; } });
             t.SetApartmentState(ApartmentState.STA);
             t.Start();
-            t.Join();
+            if (!t.Join(120000)) { t.Abort(); throw new TimeoutException("the window did not finish"); }
+            ex = answer_error ?? ex;
             if (ex != null) throw new Exception(ex.Message, ex);
         }
 
@@ -182,7 +187,8 @@ namespace month_gongmun.Tests
                 T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
                 if (f == null) return;
                 tm.Stop();
-                act(f);
+                try { act(f); }
+                catch (Exception ex) { answer_error = answer_error ?? ex; f.DialogResult = DialogResult.Cancel; }
             };
             tm.Start();
         }
