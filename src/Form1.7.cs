@@ -110,6 +110,7 @@ namespace dravalio.schoolmaster.month_gongmun
             dn = false;
             Cursor = cudown;
             ((DataGridView)sender).DoDragDrop(drag_nae, DragDropEffects.Move | DragDropEffects.Copy);
+            Cursor = Cursors.Default;
         }
 
         private void dataGridView_11_DragOver(object sender, DragEventArgs e)
