@@ -100,6 +100,8 @@ namespace dravalio.schoolmaster.month_gongmun
             drag_nae = dg[1, row].Value.ToString();
             drag_nae_view = dg[0, row].Value.ToString();
             if (drag_nae == "" || "♥☞♣".Contains(drag_nae[0].ToString())) return;
+            // As in the cell menu, only the writer moves a document-like entry.
+            if ("◆▪★•".Contains(drag_nae[0].ToString()) && !myschedule_gomgmun_own(drag_nae.Split('コ'))) return;
             drag_start_tag = dg.Tag.ToString();
             mdown = true;
         }
@@ -168,9 +170,10 @@ namespace dravalio.schoolmaster.month_gongmun
             pick.Controls.Add(dateTimePicker1);
             pick.Controls.Add(button_ok);
             pick.AcceptButton = button_ok;
-            if (pick.ShowDialog(this) != DialogResult.OK) return;
+            DialogResult r = pick.ShowDialog(this);
             DateTime d = dateTimePicker1.Value;
             pick.Dispose();
+            if (r != DialogResult.OK) return;
             string amd = d.Month + "." + d.Day;
             string to_tag = "";
             OleDbConnection conn = new OleDbConnection(ConStr);

@@ -196,7 +196,7 @@ namespace month_gongmun.Tests
         }
 
         [Fact]
-        public void Drops_on_the_same_day_or_off_the_cells_and_drags_of_school_calendar_rows_change_nothing()
+        public void Drops_on_the_same_day_or_off_the_cells_and_drags_of_school_calendar_rows_or_others_documents_change_nothing()
         {
             using (Planner p = new Planner())
             {
@@ -212,6 +212,11 @@ namespace month_gongmun.Tests
                     Assert.Equal(Week43, p["data/hakgo/43g"]);
                     Assert.Equal(new[] { "◆학업성적 보고(전직원)" }, Ui.Day(f, "12.21"));
                     Assert.Empty(Ui.Day(f, "12.24"));
+                    Ui.Close(f);
+                    f = Ui.Open("3");
+                    Ui.Month(f, "12월");
+                    Drag(f, "12.21", "12.24");
+                    Assert.Equal(Week43, p["data/hakgo/43g"]);
                     Ui.Close(f);
                 });
             }
