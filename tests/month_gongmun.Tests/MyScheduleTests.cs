@@ -120,7 +120,7 @@ namespace month_gongmun.Tests
                 Ui.Run(() =>
                 {
                     var f = Open();
-                    Assert.False(Options.Any(c => Ui.Get<CheckBox>(f, c).Checked));
+                    Assert.DoesNotContain(Options, c => Ui.Get<CheckBox>(f, c).Checked);
                     Ui.Close(f);
                     f = Ui.Open("2");
                     Ui.Month(f, "12월");
