@@ -1,7 +1,3 @@
 <?php
-$r = array();
-for ($i = 1; isset($_REQUEST["a$i"]); $i++) {
-    $f = __DIR__ . '/' . $_REQUEST["a$i"];
-    $r[] = is_file($f) ? file_get_contents($f) : '&';
-}
-echo implode('$', $r);
+// Reads the files named a1, a2, ... like read_filenae7.php.
+include __DIR__ . '/read_filenae7.php';
