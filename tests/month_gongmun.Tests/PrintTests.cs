@@ -9,14 +9,14 @@ namespace month_gongmun.Tests
 {
     public class PrintTests
     {
-        /// <summary>Prints the month from the print menu (button3) and returns the checked .hml file.</summary>
+        /// <summary>Prints the month from the print menu (button3) and returns the .hml file, checked as well-formed XML.</summary>
         static string Print(Planner p, dravalio.schoolmaster.month_gongmun.Form1 f, string form)
         {
             Ui.Click(f, "button3");
             Ui.Get<ContextMenuStrip>(f, "contextMenuStrip2").Close();
             Ui.Get<ToolStripMenuItem>(f, form + "ToolStripMenuItem").PerformClick();
             string file = Path.Combine(p.Work, "월간계획_" + (form == "달력형태" ? "달력" : "세로") + "_12월.hml");
-            Planner.Sh("xmllint --noout '" + file + "'");
+            new System.Xml.XmlDocument().Load(file);
             return File.ReadAllText(file, Encoding.UTF8);
         }
 

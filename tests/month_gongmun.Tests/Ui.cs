@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using dravalio.schoolmaster.month_gongmun;
 using Xunit;
 
@@ -18,18 +19,23 @@ namespace month_gongmun.Tests
 {
     /// <summary>
     /// A working folder with the program's run-time files and fresh databases, and the school web
-    /// host (serve.sh: php-cli and pyftpdlib) on free ports, written into inis.ini.
+    /// host (serve.sh: php-cli and pyftpdlib) on free ports, written into inis.ini. The user's saved
+    /// window place (Mono's registry) is put back as it was when the planner is disposed.
     /// </summary>
     public sealed class Planner : IDisposable
     {
         public readonly string Repo, Work, Root;
         readonly string old_dir = Environment.CurrentDirectory;
+        const string RegSetting = @"Software\BelbeVel\SchoolMaster\2012\month_plan";
+        readonly Dictionary<string, object> old_place;
         string pids = "";
 
         public Planner(bool server = true)
         {
             Repo = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(Repo, "serve.sh"))) Repo = Path.GetDirectoryName(Repo.TrimEnd('/'));
+            using (RegistryKey k = Registry.CurrentUser.OpenSubKey(RegSetting))
+                if (k != null) old_place = k.GetValueNames().ToDictionary(n => n, n => k.GetValue(n));
             Work = Path.Combine(Path.GetTempPath(), "mg_" + Guid.NewGuid().ToString("N"));
             Root = Path.Combine(Work, "webroot");
             string rt = Path.Combine(Repo, "src/runtime");
@@ -93,6 +99,10 @@ namespace month_gongmun.Tests
         {
             Stop();
             Environment.CurrentDirectory = old_dir;
+            Registry.CurrentUser.DeleteSubKeyTree(RegSetting, false);
+            if (old_place != null)
+                using (RegistryKey k = Registry.CurrentUser.CreateSubKey(RegSetting))
+                    foreach (var v in old_place) k.SetValue(v.Key, v.Value);
             try { Directory.Delete(Work, true); } catch { }
         }
     }
