@@ -75,6 +75,9 @@ namespace dravalio.schoolmaster.month_gongmun
             username_hakban = inicls.IniControl.getIni(".\\usd.ini", "login", "aname") + "_"
                 + inicls.IniControl.getIni(".\\usd.ini", "login", "ayear") + inicls.IniControl.getIni(".\\usd.ini", "login", "aban");
             gongji = mmdd.EndsWith("월");
+            // An entry opened to edit, view or delete takes the form of its own marker, whatever
+            // the planner's kind (kind none opens every entry with ◆).
+            if (mode >= 2 && nownae != "") headd = nownae.Substring(0, 1);
             string kk = kind_name(headd);
             string[] mt = { "편집", "추가", "수정", "보기", "삭제" };
             Text = gongji ? mmdd + " 공지사항 " + mt[0] : kk + " " + mt[mode];

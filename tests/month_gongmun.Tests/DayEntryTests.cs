@@ -118,6 +118,24 @@ namespace month_gongmun.Tests
         }
 
         [Fact]
+        public void In_kind_none_the_cell_menu_edits_a_duty_and_an_event_in_their_own_form()
+        {
+            using (Planner p = new Planner())
+            {
+                p["data/hakgo/43g"] = Week("", Doc, "▶홍길동コ연가ココ", "●1학예회");
+                December(null, f =>
+                {
+                    Answer("comboBox_type=병가");
+                    Menu(f, "12.22", 0, "수정");
+                    Answer("textBox_title=학예회 리허설");
+                    Menu(f, "12.23", 0, "수정");
+                    Assert.Equal(Week("", Doc, "▶홍길동コ병가ココ", "●1학예회 리허설"), p["data/hakgo/43g"]);
+                    Assert.Equal(new[] { "▶홍길동(병가)" }, Ui.Day(f, "12.22"));
+                });
+            }
+        }
+
+        [Fact]
         public void A_duty_over_a_period_lands_on_each_school_day_of_it()
         {
             using (Planner p = new Planner())
