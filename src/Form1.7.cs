@@ -118,7 +118,7 @@ namespace dravalio.schoolmaster.month_gongmun
         private void dataGridView_11_DragOver(object sender, DragEventArgs e)
         {
             if (!mdown) { e.Effect = DragDropEffects.None; return; }
-            e.Effect = (e.KeyState & 8) != 0 ? DragDropEffects.Copy : DragDropEffects.Move;
+            e.Effect = (ModifierKeys & Keys.Control) != 0 ? DragDropEffects.Copy : DragDropEffects.Move;
         }
 
         private void dataGridView_11_DragDrop(object sender, DragEventArgs e)
@@ -129,7 +129,7 @@ namespace dravalio.schoolmaster.month_gongmun
             mdown = false;
             Cursor = Cursors.Default;
             if (mymode) headd = drag_nae[0].ToString();
-            if (do_dragdrop_work(drag_start_tag, drag_end_tag, drag_nae, (e.KeyState & 8) != 0))
+            if (do_dragdrop_work(drag_start_tag, drag_end_tag, drag_nae, (ModifierKeys & Keys.Control) != 0))
             {
                 refresh_all();
             }

@@ -14,13 +14,13 @@ namespace month_gongmun.Tests
         const string Doc = "◆학업성적 보고コ전직원コ261201090000김철수_31コ0";
         const string Week43 = "ヲ" + Doc + "ヲヲヲヲヲ";
 
-        /// <summary>Presses the left button on row 0 of one day and drops on another (keyState 8 = Ctrl).</summary>
-        static void Drag(Form1 f, string from, string to, int keys = 0)
+        /// <summary>Presses the left button on row 0 of one day and drops on another.</summary>
+        static void Drag(Form1 f, string from, string to)
         {
             DataGridView s = Ui.Cell(f, from), t = Ui.Cell(f, to);
             Rectangle r = s.GetRowDisplayRectangle(0, false);
             Ui.Raise(s, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, r.X + 5, r.Y + r.Height / 2, 0));
-            Ui.Raise(t, "OnDragDrop", new DragEventArgs(new DataObject(""), keys, 0, 0, DragDropEffects.Move | DragDropEffects.Copy, DragDropEffects.Move));
+            Ui.Raise(t, "OnDragDrop", new DragEventArgs(new DataObject(""), 0, 0, 0, DragDropEffects.Move | DragDropEffects.Copy, DragDropEffects.Move));
             Ui.Pump(300);
             Ui.Wait(f);
         }
@@ -30,9 +30,12 @@ namespace month_gongmun.Tests
         [DllImport("libX11.so.6")] static extern int XCloseDisplay(IntPtr d);
         [DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr d, int screen, int x, int y, ulong delay);
         [DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr d, uint button, bool press, ulong delay);
+        [DllImport("libXtst.so.6")] static extern int XTestFakeKeyEvent(IntPtr d, uint keycode, bool press, ulong delay);
+        [DllImport("libX11.so.6")] static extern uint XKeysymToKeycode(IntPtr d, IntPtr keysym);
 
-        /// <summary>A real mouse drag (XTest) from row 0 of a day onto a control; returns the form's cursor halfway.</summary>
-        static Cursor MouseDrag(Form1 f, string from, Control to)
+        /// <summary>A real mouse drag (XTest) from row 0 of a day onto a control, with Ctrl held down through it
+        /// when ctrl is set; returns the form's cursor halfway.</summary>
+        static Cursor MouseDrag(Form1 f, string from, Control to, bool ctrl = false)
         {
             DataGridView s = Ui.Cell(f, from);
             Rectangle r = s.GetRowDisplayRectangle(0, false);
@@ -41,7 +44,9 @@ namespace month_gongmun.Tests
             Thread th = new Thread(() =>
             {
                 IntPtr d = XOpenDisplay(IntPtr.Zero);
+                uint ctrl_l = XKeysymToKeycode(d, (IntPtr)0xffe3);
                 XTestFakeMotionEvent(d, -1, a.X, a.Y, 0); XFlush(d); Thread.Sleep(300);
+                if (ctrl) { XTestFakeKeyEvent(d, ctrl_l, true, 0); XFlush(d); Thread.Sleep(100); }
                 XTestFakeButtonEvent(d, 1, true, 0); XFlush(d); Thread.Sleep(300);
                 for (int i = 1; i <= 10; i++)
                 {
@@ -49,7 +54,8 @@ namespace month_gongmun.Tests
                     if (i == 5) mid = f.Cursor;
                 }
                 Thread.Sleep(300);
-                XTestFakeButtonEvent(d, 1, false, 0); XFlush(d);
+                XTestFakeButtonEvent(d, 1, false, 0); XFlush(d); Thread.Sleep(300);
+                if (ctrl) { XTestFakeKeyEvent(d, ctrl_l, false, 0); XFlush(d); }
                 XCloseDisplay(d);
             });
             th.Start();
@@ -115,14 +121,9 @@ namespace month_gongmun.Tests
                 {
                     var f = Ui.Open("1");
                     Ui.Month(f, "12월");
-                    DragEventArgs over = new DragEventArgs(new DataObject(""), 8, 0, 0, DragDropEffects.Move | DragDropEffects.Copy, DragDropEffects.None);
-                    Rectangle r = Ui.Cell(f, "12.21").GetRowDisplayRectangle(0, false);
-                    Ui.Raise(Ui.Cell(f, "12.21"), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, r.X + 5, r.Y + 5, 0));
-                    Ui.Raise(Ui.Cell(f, "12.22"), "OnDragOver", over);
-                    Assert.Equal(DragDropEffects.Copy, over.Effect);
-                    Drag(f, "12.21", "12.22", 8);
+                    MouseDrag(f, "12.21", Ui.Cell(f, "12.22"), true);
                     Assert.Equal("ヲ" + Doc + "ヲ" + Doc + "ヲヲヲヲ", p["data/hakgo/43g"]);
-                    Drag(f, "12.21", "12.28", 8);
+                    MouseDrag(f, "12.21", Ui.Cell(f, "12.28"), true);
                     Assert.Equal("ヲ" + Doc + "ヲ" + Doc + "ヲヲヲヲ", p["data/hakgo/43g"]);
                     Assert.Equal("ヲ" + Doc + "ヲヲヲヲヲ", p["data/hakgo/44g"]);
                     Assert.Equal(new[] { "◆학업성적 보고(전직원)" }, Ui.Day(f, "12.21"));
