@@ -425,10 +425,12 @@ namespace dravalio.schoolmaster.month_gongmun
             }
         }
         /// <summary>
-        /// Rewrites each day's 'レ'-separated entries, in place, into printable text. Duty entries
-        /// ("▶") and document entries ("◆") are kept only when their category is switched on and
-        /// the fields split by 'コ' match the filter boxes. Other entries are dropped. Empty entries
-        /// keep their 'レ' so that line positions are preserved.
+        /// Rewrites each day's 'レ'-separated entries, in place, into printable text. The day's
+        /// school-calendar rows (♥, ☞) come first, as the cell shows them. Duty entries ("▶") and
+        /// document entries ("◆") are kept only when their category is switched on and the fields
+        /// split by 'コ' match the filter boxes; events ("●") are kept, as the cell writes them,
+        /// while the events view is on. Other entries are dropped. Empty entries keep their 'レ'
+        /// so that line positions are preserved.
         /// </summary>
         private void conv_print_yangsic(List<string> come_month_naep)
         {
@@ -436,6 +438,10 @@ namespace dravalio.schoolmaster.month_gongmun
             for(int i=0;i<come_month_naep.Count;i++)
             {
                 string onedaysun = come_month_naep[i];
+                if (i < month_hangsa_nae.Count && month_hangsa_nae[i] != "" && month_hangsa_nae[i] != "ロ")
+                {
+                    onedaysun = month_hangsa_nae[i] + (onedaysun == "" ? "" : "レ" + onedaysun);
+                }
                 string[] a1 = onedaysun.Split('レ');
                 string kep = "";
                 for (int j = 0; j < a1.Length; j++)
@@ -443,7 +449,18 @@ namespace dravalio.schoolmaster.month_gongmun
                     string r = a1[j];
                     if (r != "")
                     {
-                        if(r[0].ToString() == "▶")
+                        if (r[0].ToString() == "♥" || r[0].ToString() == "☞")
+                        {
+                            kep = kep + r + "レ";
+                        }
+                        else if (r[0].ToString() == "●")
+                        {
+                            if (this.show_hangsa && r.Length > 2)
+                            {
+                                kep = kep + "●" + r.Substring(2) + "レ";
+                            }
+                        }
+                        else if(r[0].ToString() == "▶")
                         {
                             string[] a2 = r.Split('コ');
                             if(this.show_bokmu)

@@ -59,6 +59,24 @@ namespace month_gongmun.Tests
         }
 
         [Fact]
+        public void The_monthly_events_print_holds_its_events_and_school_calendar_rows_on_their_days()
+        {
+            using (Planner p = new Planner())
+            {
+                p["data/hakgo/43g"] = "ヲヲ●1송년 음악회ヲヲヲヲヲ";
+                Ui.Run(() =>
+                {
+                    var f = Ui.Open("4");
+                    Ui.Month(f, "12월");
+                    string cal = Print(p, f, "달력형태");
+                    Assert.Matches(new Regex("<CHAR>22</CHAR>((?!</CELL>).)*<CHAR>●송년 음악회</CHAR>", RegexOptions.Singleline), cal);
+                    Assert.Matches(new Regex("<CHAR>24</CHAR>((?!</CELL>).)*<CHAR>☞겨울방학식</CHAR>", RegexOptions.Singleline), cal);
+                    Ui.Close(f);
+                });
+            }
+        }
+
+        [Fact]
         public void Print_format_dialog_title_and_whole_weeks_reach_the_file()
         {
             using (Planner p = new Planner())
