@@ -10,7 +10,7 @@ namespace month_gongmun.Tests
     {
         // Week 10 = 5.3 .. 5.9, week 43 = 12.20 .. 12.26; the 3학년 document does not reach 4-5.
         const string week10 = "ヲヲヲ◆체험학습 보고コ4학년コ260501090000김철수_31コ0ヲヲヲ";
-        const string week43 = "ヲ◆학업성적 보고コ전직원コ261201090000김철수_31コ0ヲ▶홍길동コ연가ココヲヲ◆3학년 보고コ3학년コ261201090000김철수_31コ0ヲヲ";
+        const string week43 = "ヲ◆학업성적 보고コ전직원コ261201090000홍길동_45コ0ヲ▶홍길동コ연가ココヲヲ◆3학년 보고コ3학년コ261201090000김철수_31コ0ヲヲ";
 
         /// <summary>Types the word in the search box, presses Enter, and returns the rows pop_search listed.</summary>
         static string[] Search(Form1 f, string word, Action<pop_search> act)
@@ -30,12 +30,13 @@ namespace month_gongmun.Tests
             return rows;
         }
 
-        /// <summary>Selects a found row and opens it; the edit dialog sets a new title and OKs.</summary>
-        static void Open(pop_search d, int row, string title)
+        /// <summary>Selects a found row and opens it; the dialog gets a new title (and done for me) and OKs.</summary>
+        static void Open(pop_search d, int row, string title, bool mydone = false)
         {
             Ui.Answer<pop_bokmu_list>(b =>
             {
                 Ui.Get<TextBox>(b, "textBox_title").Text = title;
+                if (mydone) Ui.Get<CheckBox>(b, "checkBox_mydone").Checked = true;
                 Ui.Click(b, "button_ok");
             });
             var g = Ui.Get<DataGridView>(d, "dataGridView1");
@@ -77,6 +78,23 @@ namespace month_gongmun.Tests
                     Assert.Equal(new[] { "◆학업성적 최종 보고" }, Ui.Day(f, "12.21"));
                     Ui.Close(f);
                 });
+            }
+        }
+
+        [Fact]
+        public void A_found_document_of_another_writer_opens_for_viewing_where_done_for_me_works()
+        {
+            using (Planner p = new Planner())
+            {
+                p["data/hakgo/10g"] = week10;
+                Ui.Run(() =>
+                {
+                    var f = Ui.Open("3");
+                    Search(f, "체험", d => Open(d, 0, "체험학습 결과 보고", true));
+                    Assert.Equal(week10, p["data/hakgo/10g"]);
+                    Ui.Close(f);
+                });
+                Assert.EndsWith("ム260501090000김철수_31", p["data/year/4/s_5"]);
             }
         }
 
