@@ -790,7 +790,7 @@ namespace dravalio.schoolmaster.month_gongmun
         /// In non-personal mode every item counts as the user's own. Otherwise it is own only when
         /// the id from position 12 equals username_hakban.
         /// </summary>
-        private bool myschedule_gomgmun_own(string[] ns)
+        internal bool myschedule_gomgmun_own(string[] ns)
         {
             if (!mymode)
             {
