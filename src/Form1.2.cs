@@ -84,6 +84,7 @@ namespace dravalio.schoolmaster.month_gongmun
                     click_month = inm.Split('.')[0];
                     yuil = get_yuil_from_idx(are[2]);
                 }
+                f.Dispose();
                 pop_bokmu_list fff = new pop_bokmu_list(inm);
                 fff.Yuil = yuil;
                 fff.Editmode = true;
@@ -145,9 +146,8 @@ namespace dravalio.schoolmaster.month_gongmun
 
 
             // In period mode the first added entry is spread over every school day in gigan, and
-            // out_nae is ignored. This test runs before the null checks, so a null in_nae throws
-            // here.
-            if (gigan != "" && headd == "▶")
+            // out_nae is ignored. With nothing added, the removals go to the clicked day as below.
+            if (gigan != "" && headd == "▶" && in_nae != null && in_nae.Count > 0)
             {
                 return in_dell_nae_gigan(in_nae[0], gigan);
             }
@@ -261,6 +261,7 @@ namespace dravalio.schoolmaster.month_gongmun
                     {
                         show_popup_message("웹서버 접속에 실패했습니다1.\r\n인터넷 연결을 확인하신 후에 다시 시도해 보세요"
                                     , kjuclass.Form1.image_selection.massit);
+                        f.Dispose();
                         return false;
                     }
                    
@@ -392,8 +393,7 @@ namespace dravalio.schoolmaster.month_gongmun
             string bll = "";
             string SQL;
             // Each date key in amd maps to a running number mdno, so the range becomes a numeric
-            // interval. If a key is not found, amm or bll stays "" and the range query that
-            // follows is malformed.
+            // interval. If a key is not found, amm or bll stays "" and nothing is added.
             SQL = "Select mdno From sm_mdm Where amd = ?";
             OleDbCommand DBCOMM;
             DBCOMM = new OleDbCommand(SQL, CONN);
@@ -419,6 +419,11 @@ namespace dravalio.schoolmaster.month_gongmun
 
             }
             DBREAD.Close();
+            if (amm == "" || bll == "")
+            {
+                CONN.Close();
+                return false;
+            }
 
             SQL = "Select atweek, ay, bcolor From sm_mdm Where mdno >= " + amm + " and mdno <= " + bll + " order by mdno";
 
@@ -468,9 +473,9 @@ namespace dravalio.schoolmaster.month_gongmun
             // lookup both rely on this order.
             List<string> weeknaes = download_fromweb_allweeknae_atonce(weeks);
            
-            // Only the first item is checked for "ロ"; the batched download signals failure through
-            // a single marker item.
-            if (weeknaes.Count == 0 || weeknaes[0] == "ロ")
+            // The batched download signals failure through a single marker item; over eight weeks
+            // each week that failed holds its own marker.
+            if (weeknaes.Count == 0 || weeknaes.Contains("ロ"))
             {
                 show_popup_message("웹 서버에서 데이터를 불러오는 데 실패했습니다.\r\n인터넷 연결을 확인한 후에 다시 시도해 보세요."
                           , kjuclass.Form1.image_selection.massit);
@@ -499,6 +504,7 @@ namespace dravalio.schoolmaster.month_gongmun
                     break;
                 }
             }
+            f.Dispose();
             return allbb;
         }
         /// <summary>
@@ -588,13 +594,20 @@ namespace dravalio.schoolmaster.month_gongmun
             if (ccc == 1)
             {
                 list.Add(load_weekt_nae(allweeks[0], f));
+                f.Dispose();
                 return list;
             }
             else if (ccc == 2)
             {
                 string cc = load_weekt_nae2(allweeks[0], allweeks[1], f);
-                // The two-week path neither checks for "ロ" nor passes the parts through
-                // check_fix_weeknae, unlike the three- to eight-week paths.
+                f.Dispose();
+                // load_weekt_nae2 has already checked the reply and fixed both parts; its failure
+                // is the single "ロ".
+                if (cc == "ロ")
+                {
+                    list.Add("ロ");
+                    return list;
+                }
                 string[] raa = cc.Split(new char[] { '$' });
                 list.Add(raa[0]);
                 list.Add(raa[1]);
@@ -607,6 +620,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 if (zzz == "ロ" || zzz.Contains("$") == false)
                 {
                     list.Add("ロ");
+                    f.Dispose();
                     return list;
 
                 }
@@ -617,6 +631,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 if (zzz == "ロ" || zzz.Contains("$") == false)
                 {
                     list.Add("ロ");
+                    f.Dispose();
                     return list;
 
                 }
@@ -627,6 +642,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 if (zzz == "ロ" || zzz.Contains("$") == false)
                 {
                     list.Add("ロ");
+                    f.Dispose();
                     return list;
 
                 }
@@ -639,6 +655,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 if (zzz == "ロ" || zzz.Contains("$") == false)
                 {
                     list.Add("ロ");
+                    f.Dispose();
                     return list;
 
                 }
@@ -652,6 +669,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 if (zzz == "ロ" || zzz.Contains("$") == false)
                 {
                     list.Add("ロ");
+                    f.Dispose();
                     return list;
 
                 }
@@ -665,6 +683,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 if (zzz == "ロ" || zzz.Contains("$") == false)
                 {
                     list.Add("ロ");
+                    f.Dispose();
                     return list;
 
                 }
@@ -923,9 +942,8 @@ namespace dravalio.schoolmaster.month_gongmun
             {
                 return comenae;
             }
-            // The check is for 10 characters, but Substring(12) needs 12, so a field of 10 or 11
-            // characters throws.
-            if (mm[2].Length < 10)
+            // The id is 12 date digits and the writer's login, which Substring(12) reads.
+            if (mm[2].Length < 12)
             {
                 return comenae;
             }

@@ -105,8 +105,9 @@ namespace dravalio.schoolmaster.month_gongmun
 
         /// <summary>
         /// Rebuilds sm_mdm as a fresh copy of sm_md, then numbers weeks into atweek. Each Sunday
-        /// (ay '일') starts a new week. Numbering starts at 1 when mdno 1 is itself a Sunday,
-        /// otherwise at 2, so the partial first week keeps number 1.
+        /// (ay '일') starts a new week, which its days up to the next Sunday take. Numbering starts
+        /// at 1 when mdno 1 is itself a Sunday, otherwise at 2, so the partial first week keeps
+        /// number 1.
         /// </summary>
         private void copy_sm_mdm_db()
         {
@@ -161,7 +162,7 @@ namespace dravalio.schoolmaster.month_gongmun
             reader = comm.ExecuteReader();
             while (reader.Read())
             {
-                string nboorder = "update sm_mdm set atweek = " + t + " where mdno = " + reader[0].ToString();
+                string nboorder = "update sm_mdm set atweek = " + t + " where mdno >= " + reader[0].ToString();
                 OleDbCommand comm2 = new OleDbCommand(nboorder, conn);
                 comm2.ExecuteNonQuery();
                 t++;
@@ -318,6 +319,7 @@ namespace dravalio.schoolmaster.month_gongmun
                     weektarr.Add(tarrwk);
                 }
             }
+            reader.Close();
             // 주간 날짜 검색
             string sqlweek = "";
             for (int i = 0; i < weektarr.Count; i++)

@@ -340,7 +340,7 @@ namespace dravalio.schoolmaster.month_gongmun
                                         bool isview = true;
                                         string hidden = "";
                                         // A "1" in field 3 marks the personal item done.
-                                        if (naee[3] == "1")
+                                        if (naee.Length > 3 && naee[3] == "1")
                                         {
                                             hidden = "<완료>";
                                             if(!show_done_gongmun) {

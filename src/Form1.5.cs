@@ -267,8 +267,8 @@ namespace dravalio.schoolmaster.month_gongmun
         /// <summary>
         /// Builds the "_m" print lists. Leading days whose first-week labels are Silver (outside
         /// the month) get "ロ" for date, content and day count, but keep their weekday. Days from
-        /// the first Silver or hidden label at index 7 or later are blanked in the same way, except
-        /// that their content is kept.
+        /// the first Silver or hidden label at index 7 or later are blanked in the same way, their
+        /// weekday too.
         /// </summary>
         private void fix_month_only_print_arry()
         {
@@ -314,7 +314,7 @@ namespace dravalio.schoolmaster.month_gongmun
             }
             for (int i = eidx; i < this.month_dd.Count; i++)
             {
-                this.month_naep_m.Add(this.month_naep[i]);
+                this.month_naep_m.Add("ロ");
                 this.month_dd_m.Add("ロ");
                 this.month_ilsu_m.Add("ロ");
                 this.month_yuil_m.Add("ロ");
@@ -915,8 +915,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 if (!this.upload_weekt_nae(ar1[1], fix_nae, webham))
                 {
                     this.show_popup_message("웹서버 접속에 실패했습니다.\r\n인터넷 연결을 확인하신 후에 다시 시도해 보세요", kjuclass.Form1.image_selection.warning);
-                    // In this branch, and in the other upload failure branches, webham is not
-                    // disposed of.
+                    webham.Dispose();
                     return false;
                 }
             }
@@ -937,6 +936,7 @@ namespace dravalio.schoolmaster.month_gongmun
                     if (!this.upload_weekt_nae(ar2[1], kep2, webham))
                     {
                         this.show_popup_message("웹서버 접속에 실패했습니다.\r\n인터넷 연결을 확인하신 후에 다시 시도해 보세요",kjuclass.Form1.image_selection.warning);
+                        webham.Dispose();
                         return false;
                     }
                 }
@@ -948,10 +948,12 @@ namespace dravalio.schoolmaster.month_gongmun
                     if (!this.upload_weekt_nae2(ar1[1], kep1, ar2[1], kep2, webham))
                     {
                         this.show_popup_message("웹서버 접속에 실패했습니다.\r\n인터넷 연결을 확인하신 후에 다시 시도해 보세요",kjuclass.Form1.image_selection.warning);
+                        webham.Dispose();
                         return false;
                     }
                 }
             }
+            webham.Dispose();
             return true;
         }
         /// <summary>

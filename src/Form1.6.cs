@@ -195,6 +195,7 @@ namespace dravalio.schoolmaster.month_gongmun
             {
                 if (clicl_row_idx == -1)  // 임시로 달력에서만 
                 {
+                    kf.Dispose();
                     return;
                 }
                 if (dg.RowCount > clicl_row_idx)
@@ -234,6 +235,7 @@ namespace dravalio.schoolmaster.month_gongmun
             if (tag_add == "공지사항")
             {
              
+                kf.Dispose();
                 return;
             }
             else
@@ -364,6 +366,8 @@ namespace dravalio.schoolmaster.month_gongmun
                 set_gridview_color();
                
             }
+            ppp.Dispose();
+            kf.Dispose();
         }
 
 
@@ -390,6 +394,7 @@ namespace dravalio.schoolmaster.month_gongmun
 
             if (tag_add == "공지사항")
             {
+                kf.Dispose();
                 return false;
             }
             else
@@ -485,10 +490,14 @@ namespace dravalio.schoolmaster.month_gongmun
                 }
 
                 gigan = "";
+                ppp.Dispose();
+                kf.Dispose();
                 return true;
             }
             else
             {
+                ppp.Dispose();
+                kf.Dispose();
                 return false;
             }
         }

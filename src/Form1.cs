@@ -1006,6 +1006,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 form1_h.Dispose();
                 return;
             }
+            form1_h.Dispose();
             //nownae값 기간값=0   serverurl = 계획  구분자=5   게시=6  yearidx =7
             yundo_real = comboBox1.Text;
             pop_addnae form1 = new pop_addnae(yundo_real);

@@ -147,6 +147,23 @@ namespace month_gongmun.Tests
                     Assert.Equal(Week("", "", "", duty, duty), p["data/hakgo/43g"]);
                     Assert.Equal(Week("", duty), p["data/hakgo/44g"]);
                     Assert.Equal(new[] { "▶홍길동(출장:교육청,오후)" }, Ui.Day(f, "12.28"));
+                    // A week that fails to download stops the whole period and nothing is uploaded:
+                    // over eight weeks (one request a week, 10.1-12.28) and over two (one batch, 12.30-1.4).
+                    string down = "<!DOCTYPE html PUBLIC \"-//W3C//DTD XHTML 1.0//EN\">" + new string(' ', 200) + "<title>503</title>";
+                    p["data/hakgo/40g"] = down;
+                    File.Delete(Path.Combine(p.Root, "read_filenae22.php"));
+                    foreach (string start in new[] { "10.1", "12.30" })
+                    {
+                        string msg = null;
+                        Answer("textBox_person=김철수", "comboBox_type=연가", "checkBox_gigan=1", "textBox_start=" + start, "textBox_end=" + (start == "10.1" ? "12.28" : "1.4"));
+                        Ui.Answer<dravalio.kjuclass.Form1>(k => { msg = Ui.Get<Label>(k, "label1").Text; k.Close(); });
+                        DoubleClick(f, "12.23");
+                        Assert.StartsWith("웹 서버에서 데이터를 불러오는 데 실패했습니다.", msg);
+                    }
+                    Assert.Equal(down, p["data/hakgo/40g"]);
+                    Assert.Equal(Week("", "", "", duty, duty), p["data/hakgo/43g"]);
+                    Assert.Null(p["data/hakgo/31g"]);
+                    Assert.Null(p["data/hakgo/45g"]);
                 });
         }
 

@@ -94,11 +94,13 @@ namespace month_gongmun.Tests
         [Fact]
         public void The_three_options_redraw_and_come_back_checked_at_the_next_start()
         {
-            using (Planner p = Fixture(true, "レ•병원コ홍길동コ261220100000홍길동_45コ1"))
+            // •약국 has no done field: it counts as not done.
+            using (Planner p = Fixture(true, "レ•병원コ홍길동コ261220100000홍길동_45コ1レ•약국コ홍길동コ261220110000홍길동_45"))
                 Ui.Run(() =>
                 {
                     var f = Open();
                     Assert.DoesNotContain("<완료>•병원", Ui.Day(f, "12.22"));
+                    Assert.Contains("•약국", Ui.Day(f, "12.22"));
                     foreach (string c in Options) Check(f, c, true);
                     Assert.Contains("<완료>•병원", Ui.Day(f, "12.22"));
                     Assert.Contains("▣ 성적 입력 마감 안내", Ui.Get<Label>(f, "label_gongji").Text);

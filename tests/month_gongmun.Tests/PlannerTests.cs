@@ -17,6 +17,8 @@ namespace month_gongmun.Tests
             {
                 p["data/hakgo/43g"] = week43;
                 p["data/hakgo/12월g"] = "◆보고 공지レ▶복무 공지";
+                // The year's table has no week numbers on weekdays; the start numbers every day.
+                Planner.Sh("cd '" + p.Work + "' && sqlite3 sm_md.mdb \"update sm_md set atweek = 0 where ay <> '일'\"");
                 Ui.Run(() =>
                 {
                     var f = Ui.Open("1");

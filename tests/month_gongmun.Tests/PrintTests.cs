@@ -39,6 +39,7 @@ namespace month_gongmun.Tests
             {
                 p["data/hakgo/43g"] = "ヲ◆학업성적 보고コ전직원コ261201090000김철수_31コ0ヲヲヲヲヲ";
                 p["data/hakgo/12월g"] = "◆겨울방학 계획 제출レ";
+                p["data/hakgo/44g"] = "ヲヲヲヲヲ◆신년 계획コ전직원コ261201090000김철수_31コ0ヲ";
                 Ui.Run(() =>
                 {
                     var f = Ui.Open("1");
@@ -49,6 +50,8 @@ namespace month_gongmun.Tests
                     Assert.Contains("<CHAR>31</CHAR>", cal);
                     Assert.Matches(new Regex("<CHAR>21</CHAR>((?!</CELL>).)*학업성적 보고", RegexOptions.Singleline), cal);
                     Assert.Contains("▣ 겨울방학 계획 제출", cal);
+                    // The month alone is printed: January's days reach the printer blank.
+                    Assert.DoesNotContain(Ui.Get<System.Collections.Generic.List<string>>(f, "month_naep_m"), n => n.Contains("신년 계획"));
                     string se = Print(p, f, "세로형태");
                     Assert.Matches(new Regex("<CHAR>21일</CHAR>((?!<CHAR>).)*<CHAR>월</CHAR>((?!</ROW>).)*학업성적 보고", RegexOptions.Singleline), se);
                     Assert.Equal(1, Count(se, "<CHAR>30일</CHAR>"));
