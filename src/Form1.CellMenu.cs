@@ -30,7 +30,7 @@ namespace dravalio.schoolmaster.month_gongmun
 
             // A row index of -1 means the cell background was clicked rather than a row. With no
             // row, every row action is hidden.
-            if (dg.RowCount == 0 || clicl_row_idx == -1)
+            if (dg.RowCount == 0 || click_row_idx == -1)
             {
                 보기ToolStripMenuItem.Visible = false;
                 수정ToolStripMenuItem1.Visible = false;
@@ -40,7 +40,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 숨기기ToolStripMenuItem.Visible = false;
                 보이기ToolStripMenuItem.Visible = false;
             }
-            else if (clicl_row_idx >= 0)
+            else if (click_row_idx >= 0)
             {
                 보기ToolStripMenuItem.Visible = true;
                 수정ToolStripMenuItem1.Visible = true;
@@ -91,12 +91,12 @@ namespace dravalio.schoolmaster.month_gongmun
             {
                 
                 // Column 1 holds the row text as fields separated by 'コ'. Edit, delete and move
-                // stay visible only when myschedule_gomgmun_own accepts those fields.
-                if (dg.RowCount > 0 && clicl_row_idx != -1)
+                // stay visible only when myschedule_gongmun_own accepts those fields.
+                if (dg.RowCount > 0 && click_row_idx != -1)
                 {
-                    string a = dg[1, clicl_row_idx].Value.ToString();
+                    string a = dg[1, click_row_idx].Value.ToString();
                     string[] kjnnxx = a.Split('コ');
-                    if (!myschedule_gomgmun_own(kjnnxx))
+                    if (!myschedule_gongmun_own(kjnnxx))
                     {
                         수정ToolStripMenuItem1.Visible = false;
                         삭제ToolStripMenuItem.Visible = false;
@@ -127,14 +127,14 @@ namespace dravalio.schoolmaster.month_gongmun
             }
 
 
-            if (clicl_row_idx == -1)
+            if (click_row_idx == -1)
             {
                 return;
             }
 
        
          
-            if (dg.RowCount > 0 && clicl_row_idx != -1)
+            if (dg.RowCount > 0 && click_row_idx != -1)
 
             {
               
@@ -145,7 +145,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 // Substring from throwing on values shorter than four characters.
                 if (headd == "◆" || headd == "▪" || headd == "★" || headd == "•" || headd == "▶" || headd == "●" || headd == "☞" || headd == "♣")
                 {
-                    string s = dg[0, clicl_row_idx].Value.ToString();
+                    string s = dg[0, click_row_idx].Value.ToString();
 
                     if (s.Length >= 4 && s.Substring(0,4) == "<숨김>")
                     {
@@ -193,18 +193,18 @@ namespace dravalio.schoolmaster.month_gongmun
             // (the double-click path) opens with empty content.
             if (joungryu == 2 || joungryu == 3 || joungryu == 4)
             {
-                if (clicl_row_idx == -1)  // 임시로 달력에서만 
+                if (click_row_idx == -1)  // 임시로 달력에서만 
                 {
                     kf.Dispose();
                     return;
                 }
-                if (dg.RowCount > clicl_row_idx)
+                if (dg.RowCount > click_row_idx)
                 {
                     if (mymode && headd == "▶")
                     {
 
 
-                        nae = dg[1, clicl_row_idx].Value.ToString();
+                        nae = dg[1, click_row_idx].Value.ToString();
                         try
                         {
                             // A ▶ row in mymode whose second field contains "41조" is rebuilt with
@@ -218,7 +218,7 @@ namespace dravalio.schoolmaster.month_gongmun
                             }
                             else
                             {
-                                nae = dg[1, clicl_row_idx].Value.ToString();
+                                nae = dg[1, click_row_idx].Value.ToString();
                             }
                         }
                         catch
@@ -227,7 +227,7 @@ namespace dravalio.schoolmaster.month_gongmun
                     }
                     else
                     {
-                        nae = dg[1, clicl_row_idx].Value.ToString();
+                        nae = dg[1, click_row_idx].Value.ToString();
                     }
                 }
             }
@@ -532,7 +532,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 click_label_idx = get_label_rowidx(tagg_split[0]);
                 click_yuilidx = int.Parse(tagg_split[2]);
                 // -1 tells later handlers that no grid row is selected.
-                clicl_row_idx = -1; // 행번호  초기화
+                click_row_idx = -1; // 행번호  초기화
 
                 click_label = labelarr_nae[int.Parse(tagg_split[0])];
 
@@ -577,7 +577,7 @@ namespace dravalio.schoolmaster.month_gongmun
             click_weekt = tagg_split[1];
             click_label_idx = get_label_rowidx(tagg_split[0]);
             click_yuilidx = int.Parse(tagg_split[2]);
-            clicl_row_idx = -1; // 행번호  초기화
+            click_row_idx = -1; // 행번호  초기화
 
             click_label = labelarr_nae[int.Parse(tagg_split[0])];
 
@@ -631,14 +631,14 @@ namespace dravalio.schoolmaster.month_gongmun
 
                 if (headd == "◆" || headd == "▪" || headd == "★" || headd == "•")
                 {
-                    string s = click_label[1, clicl_row_idx].Value.ToString();
+                    string s = click_label[1, click_row_idx].Value.ToString();
                     string[] kfkfkk = s.Split('コ');
                     idx = kfkfkk[2];
                 }
                 // ▶
                 else if (headd == "▶")
                 {
-                    string s = click_label[1, clicl_row_idx].Value.ToString();
+                    string s = click_label[1, click_row_idx].Value.ToString();
                     string[] kfkfkk = s.Split('コ');
                     string s1 = click_label.Tag.ToString();
                     string s2 = s1.Split('_')[4];
@@ -650,7 +650,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 // ● 
                 else if (headd == "●")
                 {
-                    string s = click_label[1, clicl_row_idx].Value.ToString();
+                    string s = click_label[1, click_row_idx].Value.ToString();
                     string s1 = click_label.Tag.ToString();
                     string s2 = s1.Split('_')[4];
 
@@ -661,7 +661,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 {
                     // For ☞ and ♣ the key is taken from column 0. Here the row is not yet hidden,
                     // so the text has no "<숨김>" prefix.
-                    string s = click_label[0, clicl_row_idx].Value.ToString();
+                    string s = click_label[0, click_row_idx].Value.ToString();
                     string s1 = click_label.Tag.ToString();
                     string s2 = s1.Split('_')[4];
 
@@ -669,7 +669,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 }
                 else if (headd == "♣")
                 {
-                    string s = click_label[0, clicl_row_idx].Value.ToString();
+                    string s = click_label[0, click_row_idx].Value.ToString();
                     string s1 = click_label.Tag.ToString();
                     string s2 = s1.Split('_')[4];
 
@@ -714,14 +714,14 @@ namespace dravalio.schoolmaster.month_gongmun
 
                 if (headd == "◆" || headd == "▪" || headd == "★" || headd == "•")
                 {
-                    string s = click_label[1, clicl_row_idx].Value.ToString();
+                    string s = click_label[1, click_row_idx].Value.ToString();
                     string[] kfkfkk = s.Split('コ');
                     idx = kfkfkk[2];
 
                 }
                 else if (headd == "▶")
                 {
-                    string s = click_label[1, clicl_row_idx].Value.ToString();
+                    string s = click_label[1, click_row_idx].Value.ToString();
                     string[] kfkfkk = s.Split('コ');
                     string s1 = click_label.Tag.ToString();
                     string s2 = s1.Split('_')[4];
@@ -730,7 +730,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 }
                 else if (headd == "●")
                 {
-                    string s = click_label[1, clicl_row_idx].Value.ToString();
+                    string s = click_label[1, click_row_idx].Value.ToString();
                     string s1 = click_label.Tag.ToString();
                     string s2 = s1.Split('_')[4];
 
@@ -740,7 +740,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 {
                     // A hidden ☞/♣ row shows the four-character "<숨김>" prefix in column 0.
                     // Dropping it recovers the text that was used as the key when hiding.
-                    string s = click_label[0, clicl_row_idx].Value.ToString().Substring(4);
+                    string s = click_label[0, click_row_idx].Value.ToString().Substring(4);
                     string s1 = click_label.Tag.ToString();
                     string s2 = s1.Split('_')[4];
 
@@ -748,7 +748,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 }
                 else if (headd == "♣")
                 {
-                    string s = click_label[0, clicl_row_idx].Value.ToString().Substring(4);
+                    string s = click_label[0, click_row_idx].Value.ToString().Substring(4);
                     string s1 = click_label.Tag.ToString();
                     string s2 = s1.Split('_')[4];
 
@@ -851,7 +851,7 @@ namespace dravalio.schoolmaster.month_gongmun
         /// </summary>
         void edit_myschedule()
         {
-            if (clicl_row_idx == -1) return;
+            if (click_row_idx == -1) return;
 
 
             if (Class1.IsConnectedToInternet() == false)
@@ -865,7 +865,7 @@ namespace dravalio.schoolmaster.month_gongmun
             DataGridView dgg = click_label;
             string tag_add = dgg.Tag.ToString();
             string yyil = "";
-            string hang_nae = dgg[1, clicl_row_idx].Value.ToString();
+            string hang_nae = dgg[1, click_row_idx].Value.ToString();
             int md_no = 0;
             string[] tag_add_split = tag_add.Split('_');
 
@@ -902,7 +902,7 @@ namespace dravalio.schoolmaster.month_gongmun
         void dell_myschedule_nae()
         {
 
-            if (clicl_row_idx == -1) return;
+            if (click_row_idx == -1) return;
 
 
             if (Class1.IsConnectedToInternet() == false)
@@ -914,7 +914,7 @@ namespace dravalio.schoolmaster.month_gongmun
 
             DataGridView dgg = click_label;
             string tag_add = dgg.Tag.ToString();
-            string hang_nae = dgg[1, clicl_row_idx].Value.ToString();
+            string hang_nae = dgg[1, click_row_idx].Value.ToString();
             if (hang_nae == "") { return; }
 
             int md_no = 0;
@@ -961,7 +961,7 @@ namespace dravalio.schoolmaster.month_gongmun
         void hide_myschedule_nae(string jj)
         {
 
-            if (clicl_row_idx == -1) return;
+            if (click_row_idx == -1) return;
 
 
             if (Class1.IsConnectedToInternet() == false)
@@ -973,7 +973,7 @@ namespace dravalio.schoolmaster.month_gongmun
 
             DataGridView dgg = click_label;
             string tag_add = dgg.Tag.ToString();
-            string hang_nae = dgg[1, clicl_row_idx].Value.ToString();
+            string hang_nae = dgg[1, click_row_idx].Value.ToString();
             if (hang_nae == "") { return; }
             string hang_nae_come = jj + hang_nae.Substring(1);
             int md_no = 0;

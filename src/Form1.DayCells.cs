@@ -182,7 +182,7 @@ namespace dravalio.schoolmaster.month_gongmun
                                                 {
                                                     // Recipient matching decides visibility here
                                                     // regardless of the posting date.
-                                                    isview = myschedule_gomgmun(naee); //게시일과 무관해서 중요!!
+                                                    isview = myschedule_gongmun(naee); //게시일과 무관해서 중요!!
                                                     if (isview && my_donegongmun.Contains(naee[2]))//나의 숨김
                                                     {
                                                         hidden = "<숨김>";
@@ -203,7 +203,7 @@ namespace dravalio.schoolmaster.month_gongmun
                                                         {
                                                             if (mymode)
                                                             {
-                                                                if (ssc == "◆" || myschedule_gomgmun_own(naee))
+                                                                if (ssc == "◆" || myschedule_gongmun_own(naee))
                                                                 {//나에게 적용
                                                                     labelarr_nae[i].Rows.Add(hidden + naee[0], j);
                                                                 }
@@ -583,7 +583,7 @@ namespace dravalio.schoolmaster.month_gongmun
                                 }
                                 else if (ss[0].ToString() == "★")
                                 {
-                                    if (myschedule_gomgmun_own(gf))
+                                    if (myschedule_gongmun_own(gf))
                                     {
                                         labelarr_nae[i].Rows[j].DefaultCellStyle.BackColor = Color.MistyRose;
                                     }
@@ -673,7 +673,7 @@ namespace dravalio.schoolmaster.month_gongmun
                                 }
                                 else if (ss[0].ToString() == "★")
                                 {
-                                    if (myschedule_gomgmun_own(gf))
+                                    if (myschedule_gongmun_own(gf))
                                     {
                                         labelarr_nae[i].Rows[j].DefaultCellStyle.BackColor = Color.MistyRose;
                                     }
@@ -741,7 +741,7 @@ namespace dravalio.schoolmaster.month_gongmun
                         return true;
                     }
                 } else if (head == "★") {
-                    if (myschedule_gomgmun_own(naee)) {
+                    if (myschedule_gongmun_own(naee)) {
                         if (show_replygongmun_my) {//본인이 쓴거
                             return true;
                         }
@@ -756,7 +756,7 @@ namespace dravalio.schoolmaster.month_gongmun
             }
             return isview;
         }
-        private bool myschedule_gomgmun(string[] ns) {
+        private bool myschedule_gongmun(string[] ns) {
             if (!mymode)
             {
                 return true;
@@ -790,7 +790,7 @@ namespace dravalio.schoolmaster.month_gongmun
         /// In non-personal mode every item counts as the user's own. Otherwise it is own only when
         /// the id from position 12 equals username_hakban.
         /// </summary>
-        internal bool myschedule_gomgmun_own(string[] ns)
+        internal bool myschedule_gongmun_own(string[] ns)
         {
             if (!mymode)
             {

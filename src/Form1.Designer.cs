@@ -54,7 +54,7 @@ namespace dravalio.schoolmaster.month_gongmun
             this.checkBox_done = bar_check("checkBox_done", "완료보기", 500, 78, this.checkBox_done_CheckedChanged);
             this.checkBox_hideview = bar_check("checkBox_hideview", "숨김보기", 580, 78, this.checkBox_hideview_CheckedChanged);
             this.checkBox_bokmu = bar_check("checkBox_bokmu", "복무", 411, 100, this.checkBox_bokmu_CheckedChanged);
-            this.checkBox_donegomunng = bar_check("checkBox_donegomunng", "완료공문", 725, 96, this.checkBox_donegomunng_CheckedChanged);
+            this.checkBox_donegongmun = bar_check("checkBox_donegongmun", "완료공문", 725, 96, this.checkBox_donegongmun_CheckedChanged);
             this.checkBox1 = bar_check("checkBox1", "방학", 725, 60, this.checkBox1_CheckedChanged);
             this.button1 = (Button)bar(new Button(), "button1", "보기설정", 510, 70);
             this.button1.Visible = false;
@@ -360,7 +360,7 @@ namespace dravalio.schoolmaster.month_gongmun
         private PictureBox pictureBox2;
         private Label label_s1, label_s2, label_s3;
         private ComboBox comboBox_s1, comboBox_s2, comboBox_s3;
-        private CheckBox checkBox_gongji, checkBox_done, checkBox_hideview, checkBox_bokmu, checkBox_donegomunng, checkBox1;
+        private CheckBox checkBox_gongji, checkBox_done, checkBox_hideview, checkBox_bokmu, checkBox_donegongmun, checkBox1;
         private Button button1, button3, button43, button_refresh, button_search;
         private ToolTip toolTip1;
         private StatusStrip statusStrip1;

@@ -22,7 +22,7 @@ namespace dravalio.schoolmaster.month_gongmun
         DataGridView click_label;
         int click_label_idx = 0;
         int click_yuilidx = 0;
-        int clicl_row_idx = -1;
+        int click_row_idx = -1;
         Label[] labelarr_mmdd;
         DataGridView[] labelarr_nae;
         Point previousSelect = new Point();
@@ -74,8 +74,8 @@ namespace dravalio.schoolmaster.month_gongmun
         /// </summary>
         private string get_headd_value(DataGridView dg)
         {
-            if (dg == null || clicl_row_idx < 0 || clicl_row_idx >= dg.RowCount) return "";
-            string s = dg[1, clicl_row_idx].Value.ToString();
+            if (dg == null || click_row_idx < 0 || click_row_idx >= dg.RowCount) return "";
+            string s = dg[1, click_row_idx].Value.ToString();
             return s == "" ? "" : s[0].ToString();
         }
 
@@ -101,7 +101,7 @@ namespace dravalio.schoolmaster.month_gongmun
             drag_nae_view = dg[0, row].Value.ToString();
             if (drag_nae == "" || "♥☞♣".Contains(drag_nae[0].ToString())) return;
             // As in the cell menu, only the writer moves a document-like entry.
-            if ("◆▪★•".Contains(drag_nae[0].ToString()) && !myschedule_gomgmun_own(drag_nae.Split('コ'))) return;
+            if ("◆▪★•".Contains(drag_nae[0].ToString()) && !myschedule_gongmun_own(drag_nae.Split('コ'))) return;
             drag_start_tag = dg.Tag.ToString();
             mdown = true;
         }
@@ -149,8 +149,8 @@ namespace dravalio.schoolmaster.month_gongmun
         /// </summary>
         private void 다른달로보내기ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (clicl_row_idx < 0 || clicl_row_idx >= click_label.RowCount) return;
-            string nae = click_label[1, clicl_row_idx].Value.ToString();
+            if (click_row_idx < 0 || click_row_idx >= click_label.RowCount) return;
+            string nae = click_label[1, click_row_idx].Value.ToString();
             int year = int.Parse(yundo.TrimEnd('년'));
             Form pick = new Form();
             pick.Text = "다른 날로 보내기";

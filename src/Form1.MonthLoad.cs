@@ -718,7 +718,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 myschedule_loaded = true;
             }
             // 쓰레드 작업
-            event_webthred conret = new event_webthred(do_working_threadwork);
+            event_webthread conret = new event_webthread(do_working_threadwork);
             // The label controls belong to the UI thread, so the results are marshalled back
             // through Invoke instead of being applied from this background thread.
             this.Invoke(conret, new object[] { tarrnae, nae, myschedule });

@@ -234,7 +234,7 @@ namespace dravalio.schoolmaster.month_gongmun
             {
                 // In month-only mode, copies are printed in which the days that belong to the
                 // previous or next month are blanked. The full lists are left untouched.
-                this.fix_month_only_print_arry();
+                this.fix_month_only_print_array();
                 m.save_monthp_hml(this.monthnow,this.month_dd_m,this.month_naep_m,this.month_ilsu_m,
                     this.weektarr,gongji_nae,tit);
             }
@@ -256,7 +256,7 @@ namespace dravalio.schoolmaster.month_gongmun
             dravalio.schoolmaster.monthp.Form1 m = new monthp.Form1();
             if (this.print_month)
             {
-                this.fix_month_only_print_arry();
+                this.fix_month_only_print_array();
                 m.save_monthp_se_hml(this.monthnow, this.month_dd_m, this.month_yuil_m,this.month_naep_m, this.month_ilsu_m, gongji_nae, tit);
             }
             else
@@ -270,7 +270,7 @@ namespace dravalio.schoolmaster.month_gongmun
         /// the first Silver or hidden label at index 7 or later are blanked in the same way, their
         /// weekday too.
         /// </summary>
-        private void fix_month_only_print_arry()
+        private void fix_month_only_print_array()
         {
             int sidx = 0;
             int eidx = 0;
@@ -658,9 +658,9 @@ namespace dravalio.schoolmaster.month_gongmun
             }
             webham.Dispose();
         }
-        private void checkBox_donegomunng_CheckedChanged(object sender, EventArgs e)
+        private void checkBox_donegongmun_CheckedChanged(object sender, EventArgs e)
         {
-            if (this.checkBox_donegomunng.Checked)
+            if (this.checkBox_donegongmun.Checked)
             {
                 this.show_done_gongmun = true;
             }
@@ -812,12 +812,12 @@ namespace dravalio.schoolmaster.month_gongmun
                     this.click_mmdd = arr[3];
                     if (this.click_label.RowCount >= 1 && this.click_label.SelectedCells.Count > 0)
                     {
-                        this.clicl_row_idx = this.click_label.SelectedCells[0].RowIndex;
+                        this.click_row_idx = this.click_label.SelectedCells[0].RowIndex;
                         if (this.mymode)
                         {
                             // In personal mode, the first character of column 1 of the clicked row
                             // sets headd. That value then decides how a later drag is handled.
-                            string aa = this.click_label[1, this.clicl_row_idx].Value.ToString();
+                            string aa = this.click_label[1, this.click_row_idx].Value.ToString();
                             if (aa != "")
                             {
                                 this.headd = aa[0].ToString();
@@ -826,7 +826,7 @@ namespace dravalio.schoolmaster.month_gongmun
                     }
                     else
                     {
-                        this.clicl_row_idx = -1;
+                        this.click_row_idx = -1;
                     }
                 }
                 if (this.click_label.ClientRectangle.Contains(e.Location) == true)

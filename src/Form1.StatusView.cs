@@ -22,7 +22,7 @@ namespace dravalio.schoolmaster.month_gongmun
 			public IntPtr hbmColor;
 		}
 		
-		public delegate void event_webthred(List<string> msg, string gongji, List<string> mynae);
+		public delegate void event_webthread(List<string> msg, string gongji, List<string> mynae);
 		
 		
 		#region load_my_view_option

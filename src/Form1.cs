@@ -342,9 +342,9 @@ namespace dravalio.schoolmaster.month_gongmun
         #region---------------선 마우스휠값-
         private void set_mousewheel_event()
         {
-            button_refresh.MouseWheel += new MouseEventHandler(mousewheel1);
+            button_refresh.MouseWheel += new MouseEventHandler(button_refresh_MouseWheel);
         }
-        void mousewheel1(object sender, EventArgs e)
+        void button_refresh_MouseWheel(object sender, EventArgs e)
         {
             int sx = AutoScrollPosition.Y;
             label1.Focus();

@@ -116,7 +116,7 @@ namespace dravalio.schoolmaster.month_gongmun
             f.My_donegongmun = come_my_donegongmun;
             f.My_donegongmun_ok = come_my_donegongmun_ok;
             // As the cell menu: only the writer edits a document-like entry; the others view it.
-            bool ok = f.direct_add_gongmun_any(null, "◆▪★•".Contains(t[1].Substring(0, 1)) && !f.myschedule_gomgmun_own(t[1].Split('コ')) ? 3 : 2);
+            bool ok = f.direct_add_gongmun_any(null, "◆▪★•".Contains(t[1].Substring(0, 1)) && !f.myschedule_gongmun_own(t[1].Split('コ')) ? 3 : 2);
             f.Dispose();
             if (ok) { DialogResult = DialogResult.OK; Close(); }
         }
