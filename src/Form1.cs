@@ -64,7 +64,6 @@ namespace dravalio.schoolmaster.month_gongmun
         List<string> month_ghangsa = new List<string>(); //각 주별 배열         학사의 날짜 1배열
         List<string> month_hangsa_nae = new List<string>();  //학사의 내용 2배열
 
-        //2015/05/22
         List<string> month_naep = new List<string>();  // 내일정의 내용 
         List<string> month_dd = new List<string>();  // 
         List<string> month_ilsu = new List<string>();
@@ -212,8 +211,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 label_s1.Visible = comboBox_s1.Visible = comboBox_s2.Visible = comboBox_s3.Visible = label_s2.Visible = label_s3.Visible = false;
                 checkBox_bokmu.Text = "결재칸 인쇄";
                 checkBox_bokmu.Visible = true;
-                int deltax = checkBox_gongji.Location.Y;
-                checkBox_bokmu.Location = new Point(411, deltax);
+                checkBox_bokmu.Location = new Point(411, checkBox_gongji.Location.Y);
                 headd = "●";
 
                 show_hangsa = true;
@@ -327,13 +325,12 @@ namespace dravalio.schoolmaster.month_gongmun
             if (mess == "ロ") return false;
             // Only replies longer than 200 characters are checked for a leading HTML doctype.
             // Shorter text passes as success even if it is HTML, and the length check also
-            // guarantees that Substring(0, 21) has enough characters.
+            // guarantees that the Substring below has enough characters.
             if (mess.Length > 200)
             {
-                // 21 is the length of errormessage, so this compares the reply's first characters
-                // with the whole prefix "<!DOCTYPE html PUBLIC".
-                string aa = mess.Substring(0, 21);
-                if(aa == errormessage)
+                // This compares the reply's first characters with the whole prefix
+                // "<!DOCTYPE html PUBLIC".
+                if(mess.Substring(0, errormessage.Length) == errormessage)
                     return false;
 
             }
@@ -367,8 +364,7 @@ namespace dravalio.schoolmaster.month_gongmun
             // still applies the flags that are present. The rest keep their current state.
             try
             {
-                char aa0 = cc[0];
-                if (aa0.ToString()=="1")
+                if (cc[0] == '1')
                 {
                     checkBox_done.Checked = true;
                     show_done_gongmun = true;
@@ -385,8 +381,7 @@ namespace dravalio.schoolmaster.month_gongmun
             }
             try
             {
-                char aa0 = cc[1];
-                if (aa0.ToString() == "1")
+                if (cc[1] == '1')
                 {
                     checkBox_hideview.Checked = true;
                     show_hide_gongmun = true;
@@ -402,8 +397,7 @@ namespace dravalio.schoolmaster.month_gongmun
             }
             try
             {
-                string _cc = cc[2].ToString();
-                if (_cc == "1")
+                if (cc[2] == '1')
                 {
                     checkBox_gongji.Checked = true;
                     show_hakgongji = true;
@@ -461,8 +455,7 @@ namespace dravalio.schoolmaster.month_gongmun
             }
             try
             {
-                string  aa0 = cc[0].ToString();
-                if (aa0 == "1")
+                if (cc[0] == '1')
                 {
                     checkBox_gongji.Checked = true;
                     show_41 = true;
@@ -493,8 +486,7 @@ namespace dravalio.schoolmaster.month_gongmun
                     cc = "11111";
                 }
                 print_set = cc;
-                char aa0 = cc[0];
-                if (aa0.ToString()=="0")
+                if (cc[0] == '0')
                 {
                     show_toyohuupil = false;
                 }
@@ -506,7 +498,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 // Position 2 drives the sign-off box checkbox, which only window kind "4" shows.
                 if(joungryu != "4") return;
            
-                if (cc[2].ToString() == "0" )
+                if (cc[2] == '0' )
                 {
                     checkBox_bokmu.Checked = false;
                 }
@@ -536,14 +528,11 @@ namespace dravalio.schoolmaster.month_gongmun
             if(!stok) return;
             if (joungryu != "4") return;
             
-           string dd;
            // Positions 0, 1, 3 and 4 are copied unchanged. Only position 2 is replaced from the
            // checkbox, so the string stays five characters and keeps the layout load_ini reads.
            // Example: "11011" with the box checked becomes "11111".
-           char aa0 = print_set[0];
-           dd = aa0.ToString();
-           aa0 = print_set[1];
-            dd += aa0.ToString();
+           string dd = print_set[0].ToString();
+            dd += print_set[1].ToString();
             if (checkBox_bokmu.Checked)
             {
             dd += "1";
@@ -552,10 +541,8 @@ namespace dravalio.schoolmaster.month_gongmun
             {
                 dd += "0";
             }
-            aa0 = print_set[3];
-            dd += aa0.ToString();
-            aa0 = print_set[4];
-            dd += aa0.ToString();
+            dd += print_set[3].ToString();
+            dd += print_set[4].ToString();
             inicls.IniControl.setIni(".\\print_monp.ini", "set", "setting", dd);  
             print_set = dd;
         }
@@ -608,7 +595,7 @@ namespace dravalio.schoolmaster.month_gongmun
             // combo box is being filled during start-up.
             if (!stok) return;
             
-            set_picturebox_color();   //2013/09/11
+            set_picturebox_color();
             set_label_tag(comboBox1.Text.Replace("월", ""));
             label1.Focus();  //키보커용
         }
@@ -619,7 +606,7 @@ namespace dravalio.schoolmaster.month_gongmun
         }
        
         #endregion
-        #region--------set listbox용 --------CO10-0000009  마처
+        #region 요일 번호 및 버튼 이미지
         private int get_firstidx_fromyuil(string yuil)
         {
             // Unknown or empty names return 0, so they cannot be told apart from Sunday.
@@ -665,7 +652,7 @@ namespace dravalio.schoolmaster.month_gongmun
             
 
         }
-        #endregion--------아규홈에서 오피스남기기 저정할설정값 CobyRegiChangeServer
+        #endregion
 
         #region 윈도우 위치 크기 저장--------------------------------
         private void save_regi()
@@ -688,8 +675,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 int pointy = 10;
                 try
                 {
-                    Point aa = Location;
-                    pointx = aa.X; 
+                    pointx = Location.X; 
                     pointy = Location.Y;
                 }
                 catch
@@ -756,8 +742,7 @@ namespace dravalio.schoolmaster.month_gongmun
 	                {
 		                // Location only takes effect at start-up when StartPosition is Manual.
 		                StartPosition = FormStartPosition.Manual;
-		                Point ptDlgPos = new Point(x_aa , y_aa);
-		                Location = ptDlgPos;
+		                Location = new Point(x_aa , y_aa);
 	                }
                 }
                 catch
@@ -805,28 +790,25 @@ namespace dravalio.schoolmaster.month_gongmun
         }
         #endregion-ini--------------
 
-        #region ------ 메뉴 설정/계산/전송------prouct change--magam  et계산과 출력-2013/06/25
+        #region 달력 라벨 클릭 및 공지 메뉴
         #region------------------------------마우스 hover -------
        
         private void label11_MouseEnter(object sender, EventArgs e)
         {
-           Label aa = (Label)sender;
            // The colour is saved on enter so that leave can restore it after the hover highlight.
            // The highlight uses one shared field, so it assumes only one label is hovered at a
            // time.
-           precolor = aa.BackColor;
+           precolor = ((Label)sender).BackColor;
         }
 
         private void label11_MouseHover(object sender, EventArgs e)
         {
-            Label aa = (Label)sender;
-            aa.BackColor = Color.Khaki;
+            ((Label)sender).BackColor = Color.Khaki;
         }
 
         private void label11_MouseLeave(object sender, EventArgs e)
         {
-            Label aa = (Label)sender;
-            aa.BackColor = precolor;
+            ((Label)sender).BackColor = precolor;
         }
         #endregion
         private void label11_Click(object sender, EventArgs e)  //달력(각요일을 누르면 연결된 패널에 클릭색 만들어 줌
@@ -902,18 +884,15 @@ namespace dravalio.schoolmaster.month_gongmun
                 show_popup_message("컴퓨터가 인터넷에 연결되지 않았습니다. 인터넷 연결을 확인하신 후에 다시 시도해 보세요.", kjuclass.Form1.image_selection.warnning);
                 return;
             }
-            string yundo_real = "";
-            yundo_real = comboBox1.Text;
+            string yundo_real = comboBox1.Text;
             string tagvalue = label_gongji.Tag.ToString();
             pop_addnae form1 = new pop_addnae(yundo_real);
             form1.Headd = "1";
             if (form1.ShowDialog() == DialogResult.OK)
             {
-                List<string> inarr = form1.Innae;
-
                 // The trailing "월" is removed from the month text, so "3월" gives "3". This throws
                 // if the combo text is empty.
-                input_memo_myschedule(inarr, null, yundo_real.Substring(0, yundo_real.Length - 1));
+                input_memo_myschedule(form1.Innae, null, yundo_real.Substring(0, yundo_real.Length - 1));
                 refresh_all();
                 myschedule_changed = true;
             }
@@ -925,16 +904,13 @@ namespace dravalio.schoolmaster.month_gongmun
                 show_popup_message("컴퓨터가 인터넷에 연결되지 않았습니다. 인터넷 연결을 확인하신 후에 다시 시도해 보세요.", kjuclass.Form1.image_selection.warnning);
                 return;
             }
-            string yundo_real = "";
-            yundo_real = comboBox1.Text;
+            string yundo_real = comboBox1.Text;
             string tagvalue = label_gongji.Tag.ToString();
             pop_addnae form1 = new pop_addnae(yundo_real);
             form1.Headd = headd;
             if (form1.ShowDialog() == DialogResult.OK)
             {
-                List<string> inarr = form1.Innae;
-
-                if (in_dell_nae(inarr, null, tagvalue))
+                if (in_dell_nae(form1.Innae, null, tagvalue))
                 {
                     refresh_all();
                 }
@@ -961,8 +937,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 show_popup_message("컴퓨터가 인터넷에 연결되지 않았습니다. 인터넷 연결을 확인하신 후에 다시 시도해 보세요.", kjuclass.Form1.image_selection.warnning);
                 return;
             }
-            string yundo_real = "";
-            yundo_real = comboBox1.Text;
+            string yundo_real = comboBox1.Text;
             string tagvalue = label_gongji.Tag.ToString();
             // The memo for the month currently chosen in comboBox1 is loaded into the edit dialog,
             // not the memo for the clicked date.
@@ -976,9 +951,7 @@ namespace dravalio.schoolmaster.month_gongmun
             form1.Gongji = true;
             if (form1.ShowDialog() == DialogResult.OK)
             {
-                List<string> inarr = form1.Innae;
-                List<string> outarr = form1.Outnae;
-                input_memo_myschedule(inarr, outarr, yundo_real.Substring(0, yundo_real.Length - 1));
+                input_memo_myschedule(form1.Innae, form1.Outnae, yundo_real.Substring(0, yundo_real.Length - 1));
                 refresh_all();
                 myschedule_changed = true;
             }
@@ -993,11 +966,8 @@ namespace dravalio.schoolmaster.month_gongmun
             web_hamsu.Form1 form1_h = new web_hamsu.Form1(1);
             string yundo_real = "";
             string tagvalue = label_gongji.Tag.ToString();
-            string yuild = "";
-            string nownae = "";
-            string serverurl = "";
 
-            nownae = load_gongji(form1_h);  //서버에서 가져온다.그종류 구분자<!>작성일자(2014-09-03)<!>기간0<!>게시여부<!>yearidx<!>label_year.Tag<!>작성자
+            string nownae = load_gongji(form1_h);  //서버에서 가져온다.그종류 구분자<!>작성일자(2014-09-03)<!>기간0<!>게시여부<!>yearidx<!>label_year.Tag<!>작성자
             // "ロ" signals a server failure. The web helper form is disposed here because nothing
             // else uses it on this path.
             if (nownae == "ロ")
@@ -1011,16 +981,14 @@ namespace dravalio.schoolmaster.month_gongmun
             yundo_real = comboBox1.Text;
             pop_addnae form1 = new pop_addnae(yundo_real);
 
-            form1.Yuil = yuild;
+            form1.Yuil = "";
             form1.Editmode = true;
             form1.Nownae = nownae;
             form1.Headd = headd;
             form1.Gongji = true;
             if (form1.ShowDialog() == DialogResult.OK)
             {
-                List<string> inarr = form1.Innae;
-                List<string> outarr = form1.Outnae;
-                if (in_dell_nae(inarr, outarr, tagvalue))
+                if (in_dell_nae(form1.Innae, form1.Outnae, tagvalue))
                 {
                     refresh_all();
                 }
