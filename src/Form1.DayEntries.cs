@@ -20,7 +20,7 @@ namespace dravalio.schoolmaster.month_gongmun
 
             // Checked before any web_hamsu.Form1 is created, so nothing needs disposing on this
             // early return.
-            if(dravalio.schoolmaster.smhamsu.Class1.IsConnectedToInternet()==false)
+            if(!dravalio.schoolmaster.smhamsu.Class1.IsConnectedToInternet())
             {
                 show_popup_message("컴퓨터가 인터넷에 연결되지 않았습니다. 인터넷 연결을 확인하신 후에 다시 시도해 보세요."
                     , kjuclass.Form1.image_selection.pasing);
@@ -28,13 +28,11 @@ namespace dravalio.schoolmaster.month_gongmun
             }
             else
             {
-                web_hamsu.Form1 f;
-                f = new web_hamsu.Form1(1);
+                web_hamsu.Form1 f = new web_hamsu.Form1(1);
               
 
                 string inm = "";
-                DataGridView lb = click_label;
-                string lbt = lb.Tag.ToString();
+                string lbt = click_label.Tag.ToString();
                 string yuil = "";
                 string nn = "";
                 int yidx = click_yuilidx;
@@ -85,13 +83,13 @@ namespace dravalio.schoolmaster.month_gongmun
                     yuil = get_yuil_from_idx(are[2]);
                 }
                 f.Dispose();
-                pop_bokmu_list fff = new pop_bokmu_list(inm);
-                fff.Yuil = yuil;
-                fff.Editmode = true;
-                fff.Nownae = nn;
-                fff.Headd = headd;
-                fff.G_server = g_server;
-                if (fff.ShowDialog() == DialogResult.OK)
+                pop_bokmu_list pop = new pop_bokmu_list(inm);
+                pop.Yuil = yuil;
+                pop.Editmode = true;
+                pop.Nownae = nn;
+                pop.Headd = headd;
+                pop.G_server = g_server;
+                if (pop.ShowDialog() == DialogResult.OK)
                 {
 
                     // Notices have no attached-file lists, so only day entries send their extra
@@ -99,16 +97,11 @@ namespace dravalio.schoolmaster.month_gongmun
                     if (lbt != "공지사항")
                     {
 
-                        List<string> linm = fff.More_naelist;
-                        List<string> ldn = fff.Dell_web_filelist;
-                        List<string> lun = fff.Upload_web_filelist;
-                        webup_file_morefile(inm, linm, ldn, lun);
+                        webup_file_morefile(inm, pop.More_naelist, pop.Dell_web_filelist, pop.Upload_web_filelist);
 
                     }
 
-                    List<string> l = fff.Innae;
-                    List<string> ll = fff.Outnae;
-                    if (in_dell_nae(l, ll, lbt))
+                    if (in_dell_nae(pop.Innae, pop.Outnae, lbt))
                     {
                         refresh_all();
                     }
@@ -182,25 +175,24 @@ namespace dravalio.schoolmaster.month_gongmun
             }
            
 
-            web_hamsu.Form1 f;
-            f = new web_hamsu.Form1(1);
+            web_hamsu.Form1 f = new web_hamsu.Form1(1);
             if (tagg == "공지사항")
             {
                 
                 string gongji_str = "";
-                string ooo = load_gongji(f);
-                if (ooo != "ロ")
+                string gongji_nae = load_gongji(f);
+                if (gongji_nae != "ロ")
                 {
                     // Notice items are joined by 'レ'. Duplicates are not added, and each removal
                     // takes out only the first match.
-                    List<string> ahh = new List<string>(ooo.Split('レ'));
+                    List<string> gongji_list = new List<string>(gongji_nae.Split('レ'));
                     if (in_nae != null)
                     {
                         foreach (string mm in in_nae)
                         {
-                            if (ahh.Contains(mm) == false)
+                            if (!gongji_list.Contains(mm))
                             {
-                                ahh.Add(mm);
+                                gongji_list.Add(mm);
                             }
                         }
                     }
@@ -208,24 +200,24 @@ namespace dravalio.schoolmaster.month_gongmun
                     {
                         foreach (string mm in out_nae)
                         {
-                            int idx = ahh.IndexOf(mm);
+                            int idx = gongji_list.IndexOf(mm);
                             if (idx != -1)
                             {
-                                ahh.RemoveAt(idx);
+                                gongji_list.RemoveAt(idx);
                             }
                         }
                     }
 
                     // Empty items are dropped when the list is rebuilt, so a stray or trailing
                     // separator never survives as a blank notice.
-                    foreach (string mm in ahh)
+                    foreach (string mm in gongji_list)
                     {
                         if (mm != "")
                         {
                             gongji_str = gongji_str + mm + "レ";
                         }
                     }
-                    gongji_str = gongji_str.TrimEnd(new char[] { 'レ' });
+                    gongji_str = gongji_str.TrimEnd('レ');
 
                     if (f.edit_web_textfile(g_server + comboBox1.Text + g, gongji_str))
                     {
@@ -315,7 +307,7 @@ namespace dravalio.schoolmaster.month_gongmun
                         }
 
                     }
-                    new_dd_str = new_dd_str.TrimEnd(new char[] { 'レ' });
+                    new_dd_str = new_dd_str.TrimEnd('レ');
 
                     // When anyok is set, the rebuilt day text is also kept in any_edit for later
                     // use by the caller's flow.
@@ -325,11 +317,10 @@ namespace dravalio.schoolmaster.month_gongmun
                     }
 
 
-                    int wi = click_yuilidx;
                     List<string> td = new List<string>(ar);
                     // Only the clicked weekday changes, and the other six sections are written
                     // back as they were.
-                    td[wi] = new_dd_str;
+                    td[click_yuilidx] = new_dd_str;
                   
 
                     string bb2 = "";
@@ -492,8 +483,7 @@ namespace dravalio.schoolmaster.month_gongmun
 
 
             bool allbb = true;
-            web_hamsu.Form1 f;
-            f = new web_hamsu.Form1(1);
+            web_hamsu.Form1 f = new web_hamsu.Form1(1);
             for (int k = 0; k < weeks.Count; k++)
             {
                 if (upload_weekt_nae(weeks[k], weeknaes[k], f) == false)
@@ -531,15 +521,12 @@ namespace dravalio.schoolmaster.month_gongmun
             List<string> dd_str_arr = new List<string>(dd_str.Split('レ'));
             
 
-
-            string ffw = nae;
-
             // An exact duplicate of the entry already on that day is not added again.
-            if (dd_str_arr.Contains(ffw) == false)
+            if (!dd_str_arr.Contains(nae))
             {
                
 
-                string ggcc = set_gongmun_edit(ffw, dd_str_arr);
+                string ggcc = set_gongmun_edit(nae, dd_str_arr);
                 ggcc = set_bokmu_41(ggcc, dd_str_arr);
                 if (ggcc != "")
                 {
@@ -557,7 +544,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 }
 
             }
-            new_dd_str = new_dd_str.TrimEnd(new char[] { 'レ' });
+            new_dd_str = new_dd_str.TrimEnd('レ');
 
 
 
@@ -587,10 +574,9 @@ namespace dravalio.schoolmaster.month_gongmun
             }
 
             List<string> list = new List<string>();
-            web_hamsu.Form1 f;
-            f = new web_hamsu.Form1(1);
+            web_hamsu.Form1 f = new web_hamsu.Form1(1);
             int ccc = allweeks.Count;
-            string zzz = "";
+            string all_nae = "";
             if (ccc == 1)
             {
                 list.Add(load_weekt_nae(allweeks[0], f));
@@ -608,7 +594,7 @@ namespace dravalio.schoolmaster.month_gongmun
                     list.Add("ロ");
                     return list;
                 }
-                string[] raa = cc.Split(new char[] { '$' });
+                string[] raa = cc.Split('$');
                 list.Add(raa[0]);
                 list.Add(raa[1]);
                 return list;
@@ -616,8 +602,8 @@ namespace dravalio.schoolmaster.month_gongmun
             }
             else if (ccc == 3)
             {
-                zzz = f.read_web_textfile3_nae(g_server + allweeks[0] + g, g_server + allweeks[1] + g, g_server + allweeks[2] + g);
-                if (zzz == "ロ" || zzz.Contains("$") == false)
+                all_nae = f.read_web_textfile3_nae(g_server + allweeks[0] + g, g_server + allweeks[1] + g, g_server + allweeks[2] + g);
+                if (all_nae == "ロ" || !all_nae.Contains("$"))
                 {
                     list.Add("ロ");
                     f.Dispose();
@@ -627,8 +613,8 @@ namespace dravalio.schoolmaster.month_gongmun
             }
             else if (ccc == 4)
             {
-                zzz = f.read_web_textfile4_nae(g_server + allweeks[0] + g, g_server + allweeks[1] + g, g_server + allweeks[2] + g, g_server + allweeks[3] + g);
-                if (zzz == "ロ" || zzz.Contains("$") == false)
+                all_nae = f.read_web_textfile4_nae(g_server + allweeks[0] + g, g_server + allweeks[1] + g, g_server + allweeks[2] + g, g_server + allweeks[3] + g);
+                if (all_nae == "ロ" || !all_nae.Contains("$"))
                 {
                     list.Add("ロ");
                     f.Dispose();
@@ -638,8 +624,8 @@ namespace dravalio.schoolmaster.month_gongmun
             }
             else if (ccc == 5)
             {
-                zzz = f.read_web_textfile5_nae(g_server + allweeks[0] + g, g_server + allweeks[1] + g, g_server + allweeks[2] + g, g_server + allweeks[3] + g, g_server + allweeks[4] + g);
-                if (zzz == "ロ" || zzz.Contains("$") == false)
+                all_nae = f.read_web_textfile5_nae(g_server + allweeks[0] + g, g_server + allweeks[1] + g, g_server + allweeks[2] + g, g_server + allweeks[3] + g, g_server + allweeks[4] + g);
+                if (all_nae == "ロ" || !all_nae.Contains("$"))
                 {
                     list.Add("ロ");
                     f.Dispose();
@@ -650,9 +636,9 @@ namespace dravalio.schoolmaster.month_gongmun
 
             else if (ccc == 6)
             {
-                zzz = f.read_web_textfile6_nae(g_server + allweeks[0] + g, g_server + allweeks[1] + g, g_server + allweeks[2] + g,
+                all_nae = f.read_web_textfile6_nae(g_server + allweeks[0] + g, g_server + allweeks[1] + g, g_server + allweeks[2] + g,
                     g_server + allweeks[3] + g, g_server + allweeks[4] + g, g_server + allweeks[5] + g);
-                if (zzz == "ロ" || zzz.Contains("$") == false)
+                if (all_nae == "ロ" || !all_nae.Contains("$"))
                 {
                     list.Add("ロ");
                     f.Dispose();
@@ -663,10 +649,10 @@ namespace dravalio.schoolmaster.month_gongmun
 
             else if (ccc == 7)
             {
-                zzz = f.read_web_textfile7_nae(g_server + allweeks[0] + g, g_server + allweeks[1] + g, g_server + allweeks[2] + g,
+                all_nae = f.read_web_textfile7_nae(g_server + allweeks[0] + g, g_server + allweeks[1] + g, g_server + allweeks[2] + g,
                    g_server + allweeks[3] + g, g_server + allweeks[4] + g, g_server + allweeks[5] + g,
                     g_server + allweeks[6] + g);
-                if (zzz == "ロ" || zzz.Contains("$") == false)
+                if (all_nae == "ロ" || !all_nae.Contains("$"))
                 {
                     list.Add("ロ");
                     f.Dispose();
@@ -677,10 +663,10 @@ namespace dravalio.schoolmaster.month_gongmun
 
             else if (ccc == 8)
             {
-                zzz = f.read_web_textfile8_nae(g_server + allweeks[0] + g, g_server + allweeks[1] + g, g_server + allweeks[2] + g,
+                all_nae = f.read_web_textfile8_nae(g_server + allweeks[0] + g, g_server + allweeks[1] + g, g_server + allweeks[2] + g,
                    g_server + allweeks[3] + g, g_server + allweeks[4] + g, g_server + allweeks[5] + g,
                    g_server + allweeks[6] + g, g_server + allweeks[7] + g);
-                if (zzz == "ロ" || zzz.Contains("$") == false)
+                if (all_nae == "ロ" || !all_nae.Contains("$"))
                 {
                     list.Add("ロ");
                     f.Dispose();
@@ -690,7 +676,7 @@ namespace dravalio.schoolmaster.month_gongmun
             }
             // ccc is between 3 and 8 here, and the '$' test above ensures the reply was split at
             // least once.
-            string[] bbar = zzz.Split(new char[] { '$' });
+            string[] bbar = all_nae.Split('$');
             for (int mn = 0; mn < ccc; mn++)
             {
                 list.Add(check_fix_weeknae(bbar[mn]));
@@ -701,8 +687,7 @@ namespace dravalio.schoolmaster.month_gongmun
         private List<string> download_fromweb_allweeknae(List<string> allweeks)
         {
             List<string> list = new List<string>();
-            web_hamsu.Form1 f;
-            f = new web_hamsu.Form1(1);
+            web_hamsu.Form1 f = new web_hamsu.Form1(1);
             foreach (string day in allweeks)
             {
 
@@ -721,12 +706,11 @@ namespace dravalio.schoolmaster.month_gongmun
         private void webup_file_morefile(string mmdd, List<string> more_naelist, List<string> dell_web_filelist,
             List<string> upload_web_filelist)
         {
-            web_hamsu.Form1 f;
-            f = new web_hamsu.Form1(1);
+            web_hamsu.Form1 f = new web_hamsu.Form1(1);
 
             foreach (string moo in more_naelist)
             {
-                string[] mm = moo.Split(new char[] { 'ム' });
+                string[] mm = moo.Split('ム');
                 if (mm.Length >= 2)
                 {
                     string filename = mm[0];
@@ -886,7 +870,7 @@ namespace dravalio.schoolmaster.month_gongmun
             {
                 nw = nw + mm + "レ";
             }
-            nw = nw.TrimEnd(new char[] { 'レ' });
+            nw = nw.TrimEnd('レ');
             string nwav = "";
             List<string> allnwav = new List<string>();
             // Other users' replies come from the server copy, and the current user's reply from
@@ -914,7 +898,7 @@ namespace dravalio.schoolmaster.month_gongmun
             {
                 nwav = nwav + av + "レ";
             }
-            nwav = nwav.TrimEnd(new char[] { 'レ' });
+            nwav = nwav.TrimEnd('レ');
 
             if (nwav != "")
             {
@@ -1061,7 +1045,7 @@ namespace dravalio.schoolmaster.month_gongmun
                             {
                                 nn2 = nn2 + nnaa + ",";
                             }
-                            nn2 = nn2.TrimEnd(new char[] { ',' });
+                            nn2 = nn2.TrimEnd(',');
                             a2 = nn2 + "コ" + mm2[1] + "コ" + mm2[2] + "コ" + mm2[3];
 
                             jdx = k;
@@ -1148,7 +1132,7 @@ namespace dravalio.schoolmaster.month_gongmun
                             {
                                 nn2 = nn2 + nnaa + ",";
                             }
-                            nn2 = nn2.TrimEnd(new char[] { ',' });
+                            nn2 = nn2.TrimEnd(',');
                             a2 = nn2 + "コ" + mm2[1] + "コ" + mm2[2] + "コ" + mm2[3];
 
                             jdx = k;
