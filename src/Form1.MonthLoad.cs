@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Linq;
 using System.Data.OleDb;
 using System.Drawing;
 using System.Threading;
@@ -328,7 +327,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 // which the query cannot run.
                 sqlweek = sqlweek + "'" + weektarr[i] + "', ";
             }            
-            sqlweek = sqlweek.TrimEnd().TrimEnd(new char[] { ','});
+            sqlweek = sqlweek.TrimEnd().TrimEnd(',');
             sql = "Select amd, ay, atweek, bcolor, mdno From sm_mdm Where atweek in (" + sqlweek + ") order by mdno";
             command = new OleDbCommand(sql, conn);
             reader = command.ExecuteReader();
@@ -336,14 +335,14 @@ namespace dravalio.schoolmaster.month_gongmun
             {
                 string weekstr = "";
                 string week_suno = "";
-                string yuil = reader[0].ToString();
+                string amd = reader[0].ToString();
                 // The leading slots before the first day of the selected month that no row has
                 // filled (March, whose first week has no rows before it) are padded with "ロ"
                 // placeholders. This keeps the month_* lists aligned with the label grid index
                 // dd2.
                 if (firstyuil == "")
                 {
-                    if (yuil.Split(new char[] { '.' })[0] == thismonth)
+                    if (amd.Split('.')[0] == thismonth)
                     {
                         firstyuil = reader[1].ToString();
                         firstidx = get_firstidx_fromyuil(firstyuil);
@@ -366,43 +365,42 @@ namespace dravalio.schoolmaster.month_gongmun
                 }
                 int yuilidx = get_firstidx_fromyuil(reader[1].ToString());
                 labelarr_mmdd[dd2].Visible = true;
-                labelarr_mmdd[dd2].Text = " " + yuil.Split(new char[] { '.' })[1];
+                labelarr_mmdd[dd2].Text = " " + amd.Split('.')[1];
                 labelarr_nae[dd2].Visible = true;
                 // 위치
                 DataGridView nae = labelarr_nae[dd2];
                 Label mmdd = labelarr_mmdd[dd2];
                 // 테그
-                string tagg = dd2 + "_" + reader[2].ToString() + "_" + yuilidx + "_" + yuil + "_" + reader[4].ToString();
-                object taggg = tagg;
+                string tagg = dd2 + "_" + reader[2].ToString() + "_" + yuilidx + "_" + amd + "_" + reader[4].ToString();
                 mmdd.Tag = tagg;
-                nae.Tag = taggg;
+                nae.Tag = tagg;
                 month_nae.Add("");
                 month_naep.Add("");
-                month_dd.Add(yuil.Split(new char[] { '.' })[1]);
+                month_dd.Add(amd.Split('.')[1]);
                 month_ilsu.Add(reader[3].ToString());
                 month_yuil.Add(reader[1].ToString());
                 week_yuil.Add(conv_twonum(reader[2].ToString()) + yuilidx);
                 // 공휴일 확인
-                string idx = reader[3].ToString();
+                string bcolor = reader[3].ToString();
                 // bcolor codes pick the date cell colour. Orange, Gainsboro and DarkGray group the
                 // codes, and any unlisted code falls back to Gainsboro.
-                if (idx == "31" || idx == "0" || idx == "2")
+                if (bcolor == "31" || bcolor == "0" || bcolor == "2")
                 {
                     labelarr_mmdd[dd2].BackColor = Color.Orange;
                 }
-                else if (idx == "3" || idx == "7")
+                else if (bcolor == "3" || bcolor == "7")
                 {
                     labelarr_mmdd[dd2].BackColor = Color.Orange;
                 }
-                else if (idx == "4")
+                else if (bcolor == "4")
                 {
                     labelarr_mmdd[dd2].BackColor = Color.Gainsboro;
                 }
-                else if (idx == "6")
+                else if (bcolor == "6")
                 {
                     labelarr_mmdd[dd2].BackColor = Color.Gainsboro;
                 }
-                else if (idx == "12" || idx == "13" || idx == "30" || idx == "8" || idx == "9" || idx == "10" || idx == "11")
+                else if (bcolor == "12" || bcolor == "13" || bcolor == "30" || bcolor == "8" || bcolor == "9" || bcolor == "10" || bcolor == "11")
                 {
                     labelarr_mmdd[dd2].BackColor = Color.DarkGray;
                 }
@@ -411,8 +409,7 @@ namespace dravalio.schoolmaster.month_gongmun
                     labelarr_mmdd[dd2].BackColor = Color.Gainsboro;
                 }
                 // 해당월 아닌것 어둡게
-                string thismm = yuil.Split(new char[] { '.' })[0];
-                if (thismm != mm)
+                if (amd.Split('.')[0] != mm)
                 {
                     labelarr_nae[dd2].BackColor = Color.Silver;
                     labelarr_nae[dd2].BackgroundColor = Color.Silver;
@@ -428,39 +425,38 @@ namespace dravalio.schoolmaster.month_gongmun
                     sql3 = "Select nayoung, huyear, huha From huhangsa Where shmd = ? order by huno, huchasi, huyear";
                 }
                 OleDbCommand comm3 = new OleDbCommand(sql3, conn);
-                comm3.Parameters.AddWithValue("@shmd", yuil);
+                comm3.Parameters.AddWithValue("@shmd", amd);
                 OleDbDataReader reader3 = comm3.ExecuteReader();               
                 while (reader3.Read())
                 {
-                    string hakyun = reader3[2].ToString();
+                    string huha = reader3[2].ToString();
                     // These huha values are always shown with ♥. Other entries appear only when
                     // show_hangsa_g is on, marked ☞.
-                    if (hakyun == "0" || hakyun == "3" || hakyun == "50" || hakyun == "31")
+                    if (huha == "0" || huha == "3" || huha == "50" || huha == "31")
                     {
-                        tarrs.Add("♥ロ" + reader3[0].ToString() + "ロ3.2ロ" + reader3[1].ToString() + "ロ" + hakyun);
+                        tarrs.Add("♥ロ" + reader3[0].ToString() + "ロ3.2ロ" + reader3[1].ToString() + "ロ" + huha);
                     }
                     else if (show_hangsa_g)
                     {
-                        tarrs.Add("☞ロ" + reader3[0].ToString() + "ロ3.2ロ" + reader3[1].ToString() + "ロ" + hakyun);
+                        tarrs.Add("☞ロ" + reader3[0].ToString() + "ロ3.2ロ" + reader3[1].ToString() + "ロ" + huha);
                     }
                 }
                 reader3.Close();
                 db.day_hangsa_nae_samedayhap = tarrs;
                 foreach (string t in tarrs)
                 {
-                    string[] tarr = t.Split(new char[] { 'ロ' });
-                    string str5year = tarr[3];
-                    string str3yuil = tarr[0];
+                    string[] tarr = t.Split('ロ');
+                    string head = tarr[0];
                     if (tarr[1] != "")
                     {
                         // 전학년 휴일 이름
-                        if (str5year != "1,2,3,4,5,6")
+                        if (tarr[3] != "1,2,3,4,5,6")
                         {
-                            daynae = str3yuil + tarr[1] + "(" + tarr[3] + "학년)";
+                            daynae = head + tarr[1] + "(" + tarr[3] + "학년)";
                         }
                         else
                         {
-                            daynae = str3yuil + tarr[1];
+                            daynae = head + tarr[1];
                         }
                         nay = nay + daynae + "レ";
                         weekstr = weekstr + daynae + "レ";
@@ -486,7 +482,7 @@ namespace dravalio.schoolmaster.month_gongmun
                     {
                         sql3 = "Select sdan,summa From " + isubj + " Where amd = ? order by sgno";
                         comm3 = new OleDbCommand(sql3, connh);
-                        comm3.Parameters.AddWithValue("@amd", yuil);
+                        comm3.Parameters.AddWithValue("@amd", amd);
                         reader3 = comm3.ExecuteReader();
                         while (reader3.Read())
                         {
@@ -495,8 +491,8 @@ namespace dravalio.schoolmaster.month_gongmun
                         reader3.Close();
                     }
                 }
-                month_hangsa_nae.Add(weekstr.TrimEnd(new char[] { 'レ' }));
-                suhang_month.Add(week_suno.TrimEnd(new char[] { 'レ' }));
+                month_hangsa_nae.Add(weekstr.TrimEnd('レ'));
+                suhang_month.Add(week_suno.TrimEnd('レ'));
                 dd2 = dd2 + 1;
             }
             reader.Close();
@@ -577,7 +573,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 // Only the first four week tags are fetched here. The fifth slot of
                 // read_web_textfile5_nae_noform carries the personal schedule, which is loaded
                 // once and counted as an extra slot in tsize.
-                if (mymode && mymode && !myschedule_loaded)
+                if (mymode && !myschedule_loaded)
                 {
                     weeknaes = w.read_web_textfile5_nae_noform(g_server + monthnow + g, g_server + weektarr[0] + g, g_server + weektarr[1] + g, g_server + weektarr[2] + g, g_server_my);
                 }
@@ -644,7 +640,7 @@ namespace dravalio.schoolmaster.month_gongmun
             // Layout of the reply: the month note comes first, then one segment per week tag, in
             // the same order as weektarr. When the personal schedule was requested, its segment is
             // last.
-            string[] tarrw = weeknaes.Split(new char[] { '$' });
+            string[] tarrw = weeknaes.Split('$');
             nae = tarrw[0];
             // "&" marks an empty month note on the server side.
             if (nae == "&")
@@ -662,10 +658,8 @@ namespace dravalio.schoolmaster.month_gongmun
                 }
                 for (int i = 1; i < newn; i++)
                 {
-                    string t = tarrw[i];
                     // 행사 형식 바꿔주기
-                    t = check_fix_weeknae(t);
-                    tarrnae.Add(t);
+                    tarrnae.Add(check_fix_weeknae(tarrw[i]));
                 }
             }
             w.Dispose();
@@ -675,8 +669,8 @@ namespace dravalio.schoolmaster.month_gongmun
                 // The personal segment is split on 'ム' into up to three parts: day entries split
                 // on 'ヲ', completed documents split on 'レ', and follow-up confirmations split on
                 // 'レ'.
-                string[] myscharr = tarrw[tarrw.Length - 1].Split(new char[] { 'ム' });
-                string[] tmyscharr = myscharr[0].Split(new char[] { 'ヲ' });
+                string[] myscharr = tarrw[tarrw.Length - 1].Split('ム');
+                string[] tmyscharr = myscharr[0].Split('ヲ');
                 if (tmyscharr.Length > 1)
                 {
                     foreach (string s in tmyscharr)
@@ -698,7 +692,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 // 완료공문
                 if (myscharr.Length >= 2)
                 {
-                    string[] donegongmun = myscharr[1].Split(new char[] { 'レ' });
+                    string[] donegongmun = myscharr[1].Split('レ');
                     foreach (string s in donegongmun)
                     {
                         my_donegongmun.Add(s);
@@ -707,7 +701,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 // 완료공문 후속확인
                 if (myscharr.Length >= 3)
                 {
-                    string[] donegongmun_ok = myscharr[2].Split(new char[] { 'レ' });
+                    string[] donegongmun_ok = myscharr[2].Split('レ');
                     foreach (string s in donegongmun_ok)
                     {
                         my_donegongmun_ok.Add(s);
