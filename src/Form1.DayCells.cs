@@ -11,7 +11,7 @@ namespace dravalio.schoolmaster.month_gongmun
 {
     public partial class Form1 : Form
     {
-        private void do_working_threadwork(List<string> aaa, string gongji, List<string> mynae)
+        private void do_working_threadwork(List<string> weeks, string gongji, List<string> mynae)
         {
             // month_nae and month_naep are rebuilt on each run, while week_nae is only appended to
             // here.
@@ -19,28 +19,26 @@ namespace dravalio.schoolmaster.month_gongmun
             month_naep.Clear();
 
             int daynum = 0;
-            for (int i = 0; i < aaa.Count; i++)
+            for (int i = 0; i < weeks.Count; i++)
             {
-                week_nae.Add(aaa[i]);
+                week_nae.Add(weeks[i]);
                 // Each 'ヲ'-separated piece is one day cell. daynum runs across all weeks, so piece
                 // N of the whole month fills labelarr_nae[N]. The total number of pieces must not
                 // exceed labelarr_nae.Length.
-                string[] ss = aaa[i].Split('ヲ');
-                foreach (string j in ss)
+                foreach (string j in weeks[i].Split('ヲ'))
                 {
                     month_nae.Add(j);
 
-                    string kk = "";
+                    string first_nae = "";
                     // A grid that already has rows keeps them in the print form. All of its
                     // first-column values are joined with 'レ' and put before the new day text.
                     if (labelarr_nae[daynum].Rows.Count > 0)
                     {
-                        kk = labelarr_nae[daynum][0, 0].Value.ToString();
+                        first_nae = labelarr_nae[daynum][0, 0].Value.ToString();
                     }
-                    if (kk != "")
+                    if (first_nae != "")
                     {
-                        string setup_nae = get_gridview_all_nae(labelarr_nae[daynum], "レ");
-                        month_naep.Add(setup_nae + "レ" + j);
+                        month_naep.Add(get_gridview_all_nae(labelarr_nae[daynum], "レ") + "レ" + j);
                     }
                     else
                     {
@@ -55,7 +53,7 @@ namespace dravalio.schoolmaster.month_gongmun
             int plusdy = 0;
             // When the month combo text starts with "3", grids before firstidx are left without
             // content. Otherwise filling starts at 0.
-            if (comboBox1.Text[0].ToString() == "3")
+            if (comboBox1.Text[0] == '3')
             {
                 plusdy = firstidx;
             }
@@ -74,8 +72,7 @@ namespace dravalio.schoolmaster.month_gongmun
                             // the item text plus this day, so the same text can be hidden on one
                             // day and shown on another.
                             string day = labelarr_nae[i].Tag.ToString().Split('_')[4];
-                            string[] bb1 = ss1.Split('レ');
-                            foreach (string j in bb1)
+                            foreach (string j in ss1.Split('レ'))
                             {
                                 bool isview = true;
                                 string j_day = j + day;
@@ -103,8 +100,7 @@ namespace dravalio.schoolmaster.month_gongmun
                         if (ss1 != "")
                         {
                             string day = labelarr_nae[i].Tag.ToString().Split('_')[4];
-                            string[] bb1 = ss1.Split('レ');
-                            foreach (string j in bb1)
+                            foreach (string j in ss1.Split('レ'))
                             {
                                 bool isview = true;
                                 string j_day = j + day;
@@ -125,8 +121,7 @@ namespace dravalio.schoolmaster.month_gongmun
                         }
                     }
                     if(month_nae[i] != "") {
-                        string[] bb2 = month_nae[i].Split('レ');
-                        foreach (string j in bb2)
+                        foreach (string j in month_nae[i].Split('レ'))
                         {
                             if (j != "")
                             {
@@ -321,18 +316,15 @@ namespace dravalio.schoolmaster.month_gongmun
                     }
                     if (mymode && show_myschedule)
                     {
-                        string tag = labelarr_nae[i].Tag.ToString();
-                        string[] bb = tag.Split('_');
+                        string[] bb = labelarr_nae[i].Tag.ToString().Split('_');
                         if (bb.Length >= 4)
                         {
-                            string idx = bb[4];
                             // The day field of the Tag, parsed as an int, indexes mynae, so mynae
                             // must have an entry for every day index used by the grids.
-                            string can = mynae[int.Parse(idx)];
+                            string can = mynae[int.Parse(bb[4])];
                             if (can != "")
                             {
-                                string[] mm1 = can.Split('レ');
-                                foreach (string j in mm1)
+                                foreach (string j in can.Split('レ'))
                                 {
                                     string[] naee = j.Split('コ');
                                     if (naee.Length >= 3)
@@ -362,7 +354,7 @@ namespace dravalio.schoolmaster.month_gongmun
                                                 isview = false;
                                             }
                                         }
-                                        if (isview == true)
+                                        if (isview)
                                         {
                                             labelarr_nae[i].Rows.Add(hidden + naee[0], j);
                                         }
@@ -376,16 +368,13 @@ namespace dravalio.schoolmaster.month_gongmun
             if (mymode)
             {
                 string memo = "[ 메모 ]\r\n";
-                string mynae_memo = mynae[0];
-                string[] mm1 = mynae_memo.Split('コ');
+                string[] mm1 = mynae[0].Split('コ');
                 // The memo record needs at least 12 'コ' fields, one per month. "3월" gives cmidx 2,
                 // so field 2 is shown.
                 if (mm1.Length >= 12)
                 {
                     int cmidx = int.Parse(comboBox1.Text.Replace("월", "")) - 1;
-                    string memo1 = mm1[cmidx]; 
-                    string[] mmm1 = memo1.Split('レ');
-                    foreach (string mm2 in mmm1)
+                    foreach (string mm2 in mm1[cmidx].Split('レ'))
                     {
                         if (mm2 != "")
                         {
@@ -403,8 +392,7 @@ namespace dravalio.schoolmaster.month_gongmun
                     // memo text.
                     if (isokreceive(gongji))
                     {
-                        string[] mmm2 = gongji.Split('レ');
-                        foreach (string mm2 in mmm2)
+                        foreach (string mm2 in gongji.Split('レ'))
                         {
                             if (mm2 != "")
                             {
@@ -413,7 +401,7 @@ namespace dravalio.schoolmaster.month_gongmun
                                     // Only ◆ and ▶ notices are listed in mymode, each only while
                                     // its toggle is on. continue keeps a line from being added
                                     // twice.
-                                    if (mm2[0].ToString() == "◆")
+                                    if (mm2[0] == '◆')
                                     {
                                         memo2 += "▣ " + mm2.Substring(1) + "\r\n";
                                         continue;
@@ -421,7 +409,7 @@ namespace dravalio.schoolmaster.month_gongmun
                                 }
                                 if (show_bokmu)
                                 {
-                                    if (mm2[0].ToString() == "▶")
+                                    if (mm2[0] == '▶')
                                     {
                                         memo2 += "▣ " + mm2.Substring(1) + "\r\n";
                                         continue;
@@ -438,14 +426,13 @@ namespace dravalio.schoolmaster.month_gongmun
                 if (isokreceive(gongji))
                 {
                     string ff = "";
-                    string[] mmm2 = gongji.Split('レ');
-                    foreach (string mm2 in mmm2)
+                    foreach (string mm2 in gongji.Split('レ'))
                     {
                         if (mm2 != "")
                         {
                             if (show_gongmun)
                             {
-                                if (mm2[0].ToString() == "◆")
+                                if (mm2[0] == '◆')
                                 {
                                     ff += "▣ " + mm2.Substring(1) + "\r\n";
                                     continue;
@@ -453,7 +440,7 @@ namespace dravalio.schoolmaster.month_gongmun
                             }
                             if (show_bokmu)
                             {
-                                if (mm2[0].ToString() == "▶")
+                                if (mm2[0] == '▶')
                                 {
                                     ff += "▣ " + mm2.Substring(1) + "\r\n";
                                     continue;
@@ -461,7 +448,7 @@ namespace dravalio.schoolmaster.month_gongmun
                             }
                             if (show_hangsa)
                             {
-                                if (mm2[0].ToString() == "●")
+                                if (mm2[0] == '●')
                                 {
                                     // A "●" notice shorter than 2 characters makes Substring
                                     // throw. The catch skips that line and the rest still build.
@@ -529,7 +516,7 @@ namespace dravalio.schoolmaster.month_gongmun
             {
                 // The loop stops at the first hidden grid past index 10. It relies on every later
                 // grid being hidden too.
-                if (labelarr_nae[i].Visible == false && i > 10)
+                if (!labelarr_nae[i].Visible && i > 10)
                 {
                     return;
                 }
@@ -553,8 +540,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 for (int j = 0; j < labelarr_nae[i].RowCount; j++)
                 {
                     string ss = labelarr_nae[i][0, j].Value.ToString();
-                    string mmd = labelarr_nae[i][1, j].Value.ToString();
-                    string[] gf = mmd.Split('コ');
+                    string[] gf = labelarr_nae[i][1, j].Value.ToString().Split('コ');
                     // The marker is the first character of the column-1 key. An empty key would
                     // throw here.
                     string aa1 = gf[0][0].ToString();
@@ -573,15 +559,15 @@ namespace dravalio.schoolmaster.month_gongmun
                                 // The background is chosen from the first character of the
                                 // displayed text. Rows with a "<완료>" or "<숨김>" prefix start with
                                 // '<' and get no colour from this block.
-                                if (ss[0].ToString() == "◆")
+                                if (ss[0] == '◆')
                                 {
                                     labelarr_nae[i].Rows[j].DefaultCellStyle.BackColor = Color.PeachPuff;
                                 }
-                                else if (ss[0].ToString() == "▪")
+                                else if (ss[0] == '▪')
                                 {
                                     labelarr_nae[i].Rows[j].DefaultCellStyle.BackColor = Color.FromArgb(231, 252, 210);
                                 }
-                                else if (ss[0].ToString() == "★")
+                                else if (ss[0] == '★')
                                 {
                                     if (myschedule_gongmun_own(gf))
                                     {
@@ -643,15 +629,14 @@ namespace dravalio.schoolmaster.month_gongmun
             }
             for (int i = 0; i < labelarr_nae.Length; i++)
             {
-                if (labelarr_nae[i].Visible == false && i > 10)
+                if (!labelarr_nae[i].Visible && i > 10)
                 {
                     return;
                 }
                 for (int j = 0; j < labelarr_nae[i].RowCount; j++)
                 {
                     string ss = labelarr_nae[i][0, j].Value.ToString();
-                    string mmd = labelarr_nae[i][1, j].Value.ToString();
-                    string[] gf = mmd.Split('コ');
+                    string[] gf = labelarr_nae[i][1, j].Value.ToString().Split('コ');
                     string aa1 = gf[0][0].ToString();
                     if (gf.Length >= 4)
                     {
@@ -663,15 +648,15 @@ namespace dravalio.schoolmaster.month_gongmun
                             }
                             if (ss != "")
                             {
-                                if (ss[0].ToString() == "◆")
+                                if (ss[0] == '◆')
                                 {
                                     labelarr_nae[i].Rows[j].DefaultCellStyle.BackColor = Color.PeachPuff;
                                 }
-                                else if (ss[0].ToString() == "▪")
+                                else if (ss[0] == '▪')
                                 {
                                     labelarr_nae[i].Rows[j].DefaultCellStyle.BackColor = Color.FromArgb(231, 252, 210);
                                 }
-                                else if (ss[0].ToString() == "★")
+                                else if (ss[0] == '★')
                                 {
                                     if (myschedule_gongmun_own(gf))
                                     {
@@ -766,8 +751,7 @@ namespace dravalio.schoolmaster.month_gongmun
             {
                 return true; 
             }
-            string[] fff = ns[1].Split(',');
-            List<string> person = new List<string>(fff);
+            List<string> person = new List<string>(ns[1].Split(','));
             if (person.Contains("전직원")) {
                 return true;
             }
@@ -820,15 +804,14 @@ namespace dravalio.schoolmaster.month_gongmun
             }
             else
             {
-                string aa = ns[0];
-                if (aa.Length <= 1)
+                string recipients = ns[0];
+                if (recipients.Length <= 1)
                 {
                     return false;
                 }
                 // The first character is the marker, so recipients are read after it. A field of
                 // length 0 or 1 means no recipients.
-                string[] fff = aa.Substring(1).Split(',');
-                List<string> person = new List<string>(fff);
+                List<string> person = new List<string>(recipients.Substring(1).Split(','));
                 if (person.Contains("전직원"))
                 {
                     return true;
@@ -848,15 +831,15 @@ namespace dravalio.schoolmaster.month_gongmun
                 return false;
             }
         }
-        private string get_gridview_all_nae(DataGridView dg, string jj)
+        private string get_gridview_all_nae(DataGridView dg, string separator)
         {
-            string rrr = "";
+            string all_nae = "";
             for (int i = 0; i < dg.Rows.Count; i++)
             {
-                rrr += dg[0, i].Value.ToString() + jj;
+                all_nae += dg[0, i].Value.ToString() + separator;
             }
             // Trim('レ') removes the separator added after the last row. An empty grid gives "".
-            return rrr.Trim('レ');
+            return all_nae.Trim('レ');
         }
         private string check_validate_webnae(string webnae)
         {
