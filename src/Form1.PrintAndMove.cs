@@ -209,11 +209,11 @@ namespace dravalio.schoolmaster.month_gongmun
         }
         private void button3_Click(object sender, EventArgs e)
         {
-            Point vs = Control.MousePosition;
+            Point mouse_pos = Control.MousePosition;
             // The menu is placed relative to the form, so the screen mouse position is shifted by
             // the form's location. The +6 and -40 offsets allow for the window border and title
             // bar.
-            Point to_point = new Point(vs.X - this.Location.X + 6, Control.MousePosition.Y - this.Location.Y - 40);
+            Point to_point = new Point(mouse_pos.X - this.Location.X + 6, Control.MousePosition.Y - this.Location.Y - 40);
             this.contextMenuStrip2.Show(this,to_point);
         }
         private void 달력형태ToolStripMenuItem_Click(object sender, EventArgs e)
@@ -229,7 +229,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 gongji_nae = "";
             }
             string tit = this.get_joungryu_title_from_headd();
-            dravalio.schoolmaster.monthp.Form1 m = new monthp.Form1();
+            monthp.Form1 m = new monthp.Form1();
             if (this.print_month)
             {
                 // In month-only mode, copies are printed in which the days that belong to the
@@ -253,7 +253,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 gongji_nae = "";
             }
             string tit = this.get_joungryu_title_from_headd();
-            dravalio.schoolmaster.monthp.Form1 m = new monthp.Form1();
+            monthp.Form1 m = new monthp.Form1();
             if (this.print_month)
             {
                 this.fix_month_only_print_array();
@@ -286,7 +286,7 @@ namespace dravalio.schoolmaster.month_gongmun
             // middle loop copies nothing.
             for (int i = 7; i < this.labelarr_nae.Length; i++)
             {
-                if (this.labelarr_nae[i].BackColor == Color.Silver || this.labelarr_nae[i].Visible == false)
+                if (this.labelarr_nae[i].BackColor == Color.Silver || !this.labelarr_nae[i].Visible)
                 {
                     eidx = i;
                     break;
@@ -402,8 +402,8 @@ namespace dravalio.schoolmaster.month_gongmun
                 {
                     // The label tags have the form "a_b_weekday_...". The third field is the
                     // weekday index, from 0 to 6.
-                    string[] a = this.labelarr_nae[i].Tag.ToString().Split('_');
-                    idx = int.Parse(a[2]);
+                    string[] tag_arr = this.labelarr_nae[i].Tag.ToString().Split('_');
+                    idx = int.Parse(tag_arr[2]);
                     break;
                 }
             }
@@ -442,59 +442,58 @@ namespace dravalio.schoolmaster.month_gongmun
                 {
                     onedaysun = month_hangsa_nae[i] + (onedaysun == "" ? "" : "レ" + onedaysun);
                 }
-                string[] a1 = onedaysun.Split('レ');
+                string[] entries = onedaysun.Split('レ');
                 string kep = "";
-                for (int j = 0; j < a1.Length; j++)
+                for (int j = 0; j < entries.Length; j++)
                 {
-                    string r = a1[j];
+                    string r = entries[j];
                     if (r != "")
                     {
-                        if (r[0].ToString() == "♥" || r[0].ToString() == "☞")
+                        if (r[0] == '♥' || r[0] == '☞')
                         {
                             kep = kep + r + "レ";
                         }
-                        else if (r[0].ToString() == "●")
+                        else if (r[0] == '●')
                         {
                             if (this.show_hangsa && r.Length > 2)
                             {
                                 kep = kep + "●" + r.Substring(2) + "レ";
                             }
                         }
-                        else if(r[0].ToString() == "▶")
+                        else if(r[0] == '▶')
                         {
-                            string[] a2 = r.Split('コ');
+                            string[] fields = r.Split('コ');
                             if(this.show_bokmu)
-                            if(a2.Length >= 4)
+                            if(fields.Length >= 4)
                             {
                                 string s11 = this.conv_filter(this.comboBox_s1.Text.Trim());
                                 string s22 = this.conv_filter(this.comboBox_s2.Text.Trim());
                                 string s33 = this.conv_filter(this.comboBox_s3.Text.Trim());
-                                if (a2[1].Contains(s11) && a2[0].Contains(s22) && a2[2].Contains(s33))
+                                if (fields[1].Contains(s11) && fields[0].Contains(s22) && fields[2].Contains(s33))
                                 {
                                     // For duty entries, the output looks like:
                                     // field0(field1:field2,field3). Entries with fewer than four
                                     // fields are skipped.
-                                    string astr = a2[0] + "(" + a2[1] + ":" + a2[2] + "," + a2[3] + ")";
-                                    kep = kep + astr + "レ";                              
+                                    kep = kep + fields[0] + "(" + fields[1] + ":" + fields[2] + "," + fields[3] + ")" + "レ";                              
                                 }
                              }
                         }
-                        else if (r[0].ToString() == "◆")
+                        else if (r[0] == '◆')
                         {
-                            string[] a4 = r.Split('コ');
+                            string[] fields = r.Split('コ');
                             if (this.show_gongmun)
-                            if (a4.Length >= 4)
+                            if (fields.Length >= 4)
                             {
                                 string da = "◆";
                                 // A fourth field of "1" marks a finished document. It is printed
                                 // with a completed prefix and is governed by the done filter
                                 // rather than the in-progress filter.
-                                if (a4[3] == "1")
+                                if (fields[3] == "1")
                                 {
                                     da = "<완료>";
                                 }
                                 bool isok = false;
-                                if (a4[3] == "1")
+                                if (fields[3] == "1")
                                 {
                                     if (this.show_done_gongmun)
                                     {
@@ -512,10 +511,9 @@ namespace dravalio.schoolmaster.month_gongmun
                                 {
                                     string s22 = this.conv_filter(this.comboBox_s2.Text.Trim());
                                     string s33 = this.conv_filter(this.comboBox_s3.Text.Trim());
-                                    if (a4[0].Contains(s33) && a4[1].Contains(s22))
+                                    if (fields[0].Contains(s33) && fields[1].Contains(s22))
                                     {
-                                        string dd11 = da + a4[0] + "(" + a4[1] + ")";
-                                        kep = kep + dd11 + "レ";
+                                        kep = kep + da + fields[0] + "(" + fields[1] + ")" + "レ";
                                     }
                                 }
                             }
@@ -536,10 +534,10 @@ namespace dravalio.schoolmaster.month_gongmun
                 come_month_naep[i] = kep;
             }
         }
-        private void show_popup_message(string aa,kjuclass.Form1.image_selection icon)
+        private void show_popup_message(string message,kjuclass.Form1.image_selection icon)
         {
             kjuclass.Form1 f = new kjuclass.Form1(
-                1, true,aa, "확 인", "아니오", "취소", kjuclass.Form1.poptext_aligion.middle_left);
+                1, true,message, "확 인", "아니오", "취소", kjuclass.Form1.poptext_aligion.middle_left);
             f.kju_margin_x = 20;
             f.kju_image_view = true;
             f.kju_image_size = new Size(40, 40);
@@ -547,7 +545,7 @@ namespace dravalio.schoolmaster.month_gongmun
             f.kju_Parent_location = this.Location;
             f.kju_Parent_size = this.Size;
             f.kju_X_move = -10;
-            DialogResult drr = f.ShowDialog();
+            f.ShowDialog();
             f.Dispose();
         }
         private void button_refresh_Click(object sender, EventArgs e)
@@ -564,7 +562,7 @@ namespace dravalio.schoolmaster.month_gongmun
             {
                 return;
             }
-            else if (false == smhamsu.Class1.IsConnectedToInternet())
+            else if (!smhamsu.Class1.IsConnectedToInternet())
             {
                 this.show_popup_message("컴퓨터가 인터넷에 연결되지 않았습니다. 인터넷 연결을 확인하신 후에 다시 시도해 보세요.",kjuclass.Form1.image_selection.information);
                 return;
@@ -582,7 +580,7 @@ namespace dravalio.schoolmaster.month_gongmun
             {
                 // When this form closes, the main program is started again. Any failure to start
                 // it is ignored, so closing the form never raises an error.
-                System.Diagnostics.Process p = new System.Diagnostics.Process();
+                Process p = new Process();
                 p.StartInfo.FileName = "ssmain.dll";
                 p.StartInfo.UseShellExecute = false;
                 p.Start();
@@ -634,14 +632,14 @@ namespace dravalio.schoolmaster.month_gongmun
         /// </summary>
         private void make_readnae_php()
         {
-            if (false == smhamsu.Class1.IsConnectedToInternet())
+            if (!smhamsu.Class1.IsConnectedToInternet())
             {
                 return;
             }
             web_hamsu.Form1 webham = new web_hamsu.Form1(1);
             try
             {
-                if (webham.file_exist("read_filenae7.php") == false)
+                if (!webham.file_exist("read_filenae7.php"))
                 {
                     List<string> lls = new List<string>();
                     lls.Add(@"sdb\ini\read_filenae22.php");
@@ -791,7 +789,7 @@ namespace dravalio.schoolmaster.month_gongmun
         }
         private void Form1_SizeChanged(object sender, EventArgs e)
         {
-            if (this.stok == false) return;
+            if (!this.stok) return;
             this.set_gridview_size();
         }
 
@@ -817,10 +815,10 @@ namespace dravalio.schoolmaster.month_gongmun
                         {
                             // In personal mode, the first character of column 1 of the clicked row
                             // sets headd. That value then decides how a later drag is handled.
-                            string aa = this.click_label[1, this.click_row_idx].Value.ToString();
-                            if (aa != "")
+                            string col_nae = this.click_label[1, this.click_row_idx].Value.ToString();
+                            if (col_nae != "")
                             {
-                                this.headd = aa[0].ToString();
+                                this.headd = col_nae[0].ToString();
                             }
                         }
                     }
@@ -829,11 +827,11 @@ namespace dravalio.schoolmaster.month_gongmun
                         this.click_row_idx = -1;
                     }
                 }
-                if (this.click_label.ClientRectangle.Contains(e.Location) == true)
+                if (this.click_label.ClientRectangle.Contains(e.Location))
                 {
                     this.set_contextmenu3_item(this.click_label);
-                    Point vs = Control.MousePosition;
-                    Point to_point = new Point(vs.X - this.Location.X + 6, Control.MousePosition.Y - this.Location.Y - 40);
+                    Point mouse_pos = Control.MousePosition;
+                    Point to_point = new Point(mouse_pos.X - this.Location.X + 6, Control.MousePosition.Y - this.Location.Y - 40);
                     this.contextMenuStrip3.Show(this, to_point);
                 }
             }
@@ -878,12 +876,11 @@ namespace dravalio.schoolmaster.month_gongmun
             if (from_labeltag == to_labeltag) return false;
             string[] ar1 = from_labeltag.Split('_');
             string[] ar2 = to_labeltag.Split('_');
-            List<string> ar_memo;
             // A drop onto the same date (the fourth tag field) is ignored. Otherwise the entry is
             // added to the target first and removed from the source only after that, unless it is
             // being copied.
             if (ar1[3] == ar2[3]) return false;
-            ar_memo = new List<string>();
+            List<string> ar_memo = new List<string>();
             ar_memo.Add(nae);
             int n2 = int.Parse(ar2[4]);
             int n1 = int.Parse(ar1[4]);
@@ -970,13 +967,11 @@ namespace dravalio.schoolmaster.month_gongmun
                 return nae;
             }
             string naesep = arr[yuilindex];
-            string[] arr2 = naesep.Split('レ');
-            List<string> ty = new List<string>(arr2);
-            string otkup = this.set_bokmu_41(innae,ty);
-            if (otkup == "")
+            List<string> nae_list = new List<string>(naesep.Split('レ'));
+            if (this.set_bokmu_41(innae,nae_list) == "")
             {
                 string kep4 = "";
-                foreach (string ss in ty)
+                foreach (string ss in nae_list)
                 {
                     kep4 += ss + "レ";
                 }
@@ -990,7 +985,7 @@ namespace dravalio.schoolmaster.month_gongmun
             }
             else
             {
-                if (ty.Contains(innae))
+                if (nae_list.Contains(innae))
                 {
                     return nae;
                 }
@@ -1021,13 +1016,11 @@ namespace dravalio.schoolmaster.month_gongmun
                 return nae;
             }
             string naesep = arr[yuilindex];
-            string[] arr2 = naesep.Split('レ');
-            List<string> ty = new List<string>(arr2);
-            string otkup = this.set_bokmu_41_dell(innae, ty);
-            if (otkup == "ノ")
+            List<string> nae_list = new List<string>(naesep.Split('レ'));
+            if (this.set_bokmu_41_dell(innae, nae_list) == "ノ")
             {
                 string kep4 = "";
-                foreach (string ss in ty)
+                foreach (string ss in nae_list)
                 {
                     kep4 += ss + "レ";
                 }
@@ -1039,14 +1032,13 @@ namespace dravalio.schoolmaster.month_gongmun
                 }
                 return kep4.Substring(0, kep4.Length - 1);
             }
-            ty.Remove(innae);
+            nae_list.Remove(innae);
             string kep = "";
-            foreach (string ss in ty)
+            foreach (string ss in nae_list)
             {
                 kep += ss + "レ";
             }
-            naesep = kep;
-            naesep = naesep.Trim('レ');
+            naesep = kep.Trim('レ');
             arr[yuilindex] = naesep;
             string kep5 = "";
             foreach (string ss in arr)
