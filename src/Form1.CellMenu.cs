@@ -94,9 +94,8 @@ namespace dravalio.schoolmaster.month_gongmun
                 // stay visible only when myschedule_gongmun_own accepts those fields.
                 if (dg.RowCount > 0 && click_row_idx != -1)
                 {
-                    string a = dg[1, click_row_idx].Value.ToString();
-                    string[] kjnnxx = a.Split('コ');
-                    if (!myschedule_gongmun_own(kjnnxx))
+                    string[] nae_split = dg[1, click_row_idx].Value.ToString().Split('コ');
+                    if (!myschedule_gongmun_own(nae_split))
                     {
                         수정ToolStripMenuItem1.Visible = false;
                         삭제ToolStripMenuItem.Visible = false;
@@ -108,7 +107,7 @@ namespace dravalio.schoolmaster.month_gongmun
 
             // ☞ rows, and rows that click_gyo_hangsa reports for this grid, are read-only. Only
             // view and hide/show can remain.
-            if (headd == "☞" || click_gyo_hangsa(dg) == true)
+            if (headd == "☞" || click_gyo_hangsa(dg))
             {
                 수정ToolStripMenuItem1.Visible = false;
                 삭제ToolStripMenuItem.Visible = false;
@@ -119,7 +118,7 @@ namespace dravalio.schoolmaster.month_gongmun
 
             // Hide/show is offered only in mymode, because the hidden list is uploaded with the
             // personal schedule.
-            if (mymode == false)
+            if (!mymode)
             {
                 숨기기ToolStripMenuItem.Visible = false;
                 보이기ToolStripMenuItem.Visible = false;
@@ -174,17 +173,16 @@ namespace dravalio.schoolmaster.month_gongmun
         public void direct_add_gongmun(DataGridView dg, int joungryu)
         {
 
-            if (Class1.IsConnectedToInternet() == false)
+            if (!Class1.IsConnectedToInternet())
             {
                 show_popup_message("컴퓨터가 인터넷에 연결되지 않았습니다. 인터넷 연결을 확인하신 후에 다시 시도해 보세요.", kjuclass.Form1.image_selection.warning);
                 return;
             }
 
 
-            dravalio.web_hamsu.Form1 kf = new web_hamsu.Form1(1);
+            web_hamsu.Form1 kf = new web_hamsu.Form1(1);
             string gomun_tag_body = "";
-            DataGridView dgg = click_label;
-            string tag_add = dgg.Tag.ToString();
+            string tag_add = click_label.Tag.ToString();
             string yyil = "";
             string nae = "";
             int md_no = 0;
@@ -211,10 +209,10 @@ namespace dravalio.schoolmaster.month_gongmun
                             // the current username as its first field. The row needs at least four
                             // 'コ' fields. If it has fewer, the exception is swallowed and nae
                             // keeps the raw row text.
-                            string[] kjnnxx = nae.Split('コ');
-                            if (kjnnxx[1].Contains("41조"))
+                            string[] nae_split = nae.Split('コ');
+                            if (nae_split[1].Contains("41조"))
                             {
-                                nae = "▶" + username + "コ" + kjnnxx[1] + "コ" + kjnnxx[2] + "コ" + kjnnxx[3];
+                                nae = "▶" + username + "コ" + nae_split[1] + "コ" + nae_split[2] + "コ" + nae_split[3];
                             }
                             else
                             {
@@ -286,20 +284,14 @@ namespace dravalio.schoolmaster.month_gongmun
                 // 일정관리에서...
                 if (mymode && headd == "•")
                 {
-                    List<string> addnae = ppp.Innae;
-                    List<string> outnae = ppp.Outnae;
-
-                    add_myschedule_nae(addnae, outnae, md_no);
+                    add_myschedule_nae(ppp.Innae, ppp.Outnae, md_no);
                     myschedule_changed = true;
                     refresh = true;  // 필요한 곳에만 사용하도록 
                 }
                 else
                 {
                     // 게시판에서
-                    List<string> addnae = ppp.Innae;
-                    List<string> outnae = ppp.Outnae;
-
-                    if (in_dell_nae(addnae, outnae, tag_add))
+                    if (in_dell_nae(ppp.Innae, ppp.Outnae, tag_add))
                     {
                         refresh = true;
                     }
@@ -318,7 +310,7 @@ namespace dravalio.schoolmaster.month_gongmun
                         foreach (string s in done_file_list)
                         {
                             string file_ff = s.Substring(1);  // 파일이름
-                            if (s[0].ToString() == "0")
+                            if (s[0] == '0')
                             {
                                 // 추가하려는게 아니요 ...삭제하기
                                 for (int i = 0; i < my_donegongmun_ok.Count; i++)
@@ -332,10 +324,10 @@ namespace dravalio.schoolmaster.month_gongmun
                                     }
                                 }
                             }
-                            else if (s[0].ToString() == "1")
+                            else if (s[0] == '1')
                             {
                                 // The Contains check keeps the done list free of duplicates.
-                                if (my_donegongmun_ok.Contains(file_ff) == false)
+                                if (!my_donegongmun_ok.Contains(file_ff))
                                 {
                                     my_donegongmun_ok.Add(file_ff);
                                     refresh = true;
@@ -374,13 +366,13 @@ namespace dravalio.schoolmaster.month_gongmun
         // 지정한 칸에 새글  2개 
         public bool direct_add_gongmun_any(DataGridView dg, int joungryu)
         {
-            if (Class1.IsConnectedToInternet() == false)
+            if (!Class1.IsConnectedToInternet())
             {
                 show_popup_message("컴퓨터가 인터넷에 연결되지 않았습니다. 인터넷 연결을 확인하신 후에 다시 시도해 보세요.", kjuclass.Form1.image_selection.warning);
                 return false;
             }
 
-            dravalio.web_hamsu.Form1 kf = new web_hamsu.Form1(1);
+            web_hamsu.Form1 kf = new web_hamsu.Form1(1);
            
             string gomun_tag_body = click_mmdd;
 
@@ -441,17 +433,13 @@ namespace dravalio.schoolmaster.month_gongmun
                 // 일정관리에서...
                 if (mymode && headd == "•")
                 {
-                    List<string> addnae = ppp.Innae;
-                    List<string> outnae = ppp.Outnae;
-                    add_myschedule_nae(addnae, outnae, md_no);
+                    add_myschedule_nae(ppp.Innae, ppp.Outnae, md_no);
                     myschedule_changed = true;
                 }
                 else
                 {
                     // 게시판에서
-                    List<string> addnae = ppp.Innae;
-                    List<string> outnae = ppp.Outnae;
-                    in_dell_nae(addnae, outnae, tag_add);
+                    in_dell_nae(ppp.Innae, ppp.Outnae, tag_add);
                 }
 
                 // 완료 문서 설정하기
@@ -463,7 +451,7 @@ namespace dravalio.schoolmaster.month_gongmun
                         foreach (string s in done_file_list)
                         {
                             string file_ff = s.Substring(1);  // 파일이름
-                            if (s[0].ToString() == "0")
+                            if (s[0] == '0')
                             {
                                 // 추가하려는게 아니요 ...삭제하기
                                 for (int i = 0; i < my_donegongmun_ok.Count; i++)
@@ -476,9 +464,9 @@ namespace dravalio.schoolmaster.month_gongmun
                                     }
                                 }
                             }
-                            else if (s[0].ToString() == "1")
+                            else if (s[0] == '1')
                             {
-                                if (my_donegongmun_ok.Contains(file_ff) == false)
+                                if (!my_donegongmun_ok.Contains(file_ff))
                                 {
                                     my_donegongmun_ok.Add(file_ff);
                                     myschedule_changed = true;
@@ -526,8 +514,7 @@ namespace dravalio.schoolmaster.month_gongmun
             {
               
                 Label g = (Label)sender;
-                string tagg = g.Tag.ToString();
-                string[] tagg_split = tagg.Split('_');
+                string[] tagg_split = g.Tag.ToString().Split('_');
                 click_weekt = tagg_split[1];
                 click_label_idx = get_label_rowidx(tagg_split[0]);
                 click_yuilidx = int.Parse(tagg_split[2]);
@@ -572,8 +559,7 @@ namespace dravalio.schoolmaster.month_gongmun
         private void label_11_DoubleClick(object sender, EventArgs e)
         {
             Label g = (Label)sender;
-            string tagg = g.Tag.ToString();
-            string[] tagg_split = tagg.Split('_');
+            string[] tagg_split = g.Tag.ToString().Split('_');
             click_weekt = tagg_split[1];
             click_label_idx = get_label_rowidx(tagg_split[0]);
             click_yuilidx = int.Parse(tagg_split[2]);
@@ -632,20 +618,20 @@ namespace dravalio.schoolmaster.month_gongmun
                 if (headd == "◆" || headd == "▪" || headd == "★" || headd == "•")
                 {
                     string s = click_label[1, click_row_idx].Value.ToString();
-                    string[] kfkfkk = s.Split('コ');
-                    idx = kfkfkk[2];
+                    string[] nae_split = s.Split('コ');
+                    idx = nae_split[2];
                 }
                 // ▶
                 else if (headd == "▶")
                 {
                     string s = click_label[1, click_row_idx].Value.ToString();
-                    string[] kfkfkk = s.Split('コ');
+                    string[] nae_split = s.Split('コ');
                     string s1 = click_label.Tag.ToString();
                     string s2 = s1.Split('_')[4];
 
                     // The key for ▶ rows joins fields 1–3 with tag index 4, the slot number, so
                     // the same row on different days stays distinct.
-                    idx = kfkfkk[1] + kfkfkk[2] + kfkfkk[3] + s2;
+                    idx = nae_split[1] + nae_split[2] + nae_split[3] + s2;
                 }
                 // ● 
                 else if (headd == "●")
@@ -683,7 +669,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 }
 
                 // Keys are stored once, so hiding the same row twice leaves a single entry.
-                if (my_donegongmun.Contains(idx) == false)
+                if (!my_donegongmun.Contains(idx))
                 {
                     my_donegongmun.Add(idx);
                     myschedule_changed = true;
@@ -715,18 +701,18 @@ namespace dravalio.schoolmaster.month_gongmun
                 if (headd == "◆" || headd == "▪" || headd == "★" || headd == "•")
                 {
                     string s = click_label[1, click_row_idx].Value.ToString();
-                    string[] kfkfkk = s.Split('コ');
-                    idx = kfkfkk[2];
+                    string[] nae_split = s.Split('コ');
+                    idx = nae_split[2];
 
                 }
                 else if (headd == "▶")
                 {
                     string s = click_label[1, click_row_idx].Value.ToString();
-                    string[] kfkfkk = s.Split('コ');
+                    string[] nae_split = s.Split('コ');
                     string s1 = click_label.Tag.ToString();
                     string s2 = s1.Split('_')[4];
 
-                    idx = kfkfkk[1] + kfkfkk[2] + kfkfkk[3] + s2;
+                    idx = nae_split[1] + nae_split[2] + nae_split[3] + s2;
                 }
                 else if (headd == "●")
                 {
@@ -786,7 +772,7 @@ namespace dravalio.schoolmaster.month_gongmun
         void input_myschedule()
         {
 
-            if (Class1.IsConnectedToInternet() == false)
+            if (!Class1.IsConnectedToInternet())
             {
                 show_popup_message("컴퓨터가 인터넷에 연결되지 않았습니다. 인터넷 연결을 확인하신 후에 다시 시도해 보세요.", kjuclass.Form1.image_selection.warning);
                 return;
@@ -794,8 +780,7 @@ namespace dravalio.schoolmaster.month_gongmun
 
 
             string yydd = "";
-            DataGridView dgg = click_label;
-            string tag_add = dgg.Tag.ToString();
+            string tag_add = click_label.Tag.ToString();
             string yyil = "";
             int md_no = 0;
 
@@ -831,10 +816,7 @@ namespace dravalio.schoolmaster.month_gongmun
 
             if (paea.ShowDialog() == DialogResult.OK)
             {
-
-                List<string> addnae = paea.Innae;
-
-                add_myschedule_nae(addnae, null, md_no);
+                add_myschedule_nae(paea.Innae, null, md_no);
 
                 refresh_all();
 
@@ -854,25 +836,22 @@ namespace dravalio.schoolmaster.month_gongmun
             if (click_row_idx == -1) return;
 
 
-            if (Class1.IsConnectedToInternet() == false)
+            if (!Class1.IsConnectedToInternet())
             {
                 show_popup_message("컴퓨터가 인터넷에 연결되지 않았습니다. 인터넷 연결을 확인하신 후에 다시 시도해 보세요.", kjuclass.Form1.image_selection.warning);
                 return;
             }
 
 
-            string yydd = "";
             DataGridView dgg = click_label;
             string tag_add = dgg.Tag.ToString();
-            string yyil = "";
             string hang_nae = dgg[1, click_row_idx].Value.ToString();
-            int md_no = 0;
             string[] tag_add_split = tag_add.Split('_');
 
-            md_no = int.Parse(tag_add_split[4]);
-            yydd = tag_add_split[3];
+            int md_no = int.Parse(tag_add_split[4]);
+            string yydd = tag_add_split[3];
             click_month = yydd.Split('.')[0]; // 12
-            yyil = get_yuil_from_idx(tag_add_split[2]);
+            string yyil = get_yuil_from_idx(tag_add_split[2]);
 
             pop_edit_myschedule paea = new pop_edit_myschedule(yydd);
 
@@ -905,7 +884,7 @@ namespace dravalio.schoolmaster.month_gongmun
             if (click_row_idx == -1) return;
 
 
-            if (Class1.IsConnectedToInternet() == false)
+            if (!Class1.IsConnectedToInternet())
             {
                 show_popup_message("컴퓨터가 인터넷에 연결되지 않았습니다. 인터넷 연결을 확인하신 후에 다시 시도해 보세요.", kjuclass.Form1.image_selection.warning);
                 return;
@@ -917,16 +896,15 @@ namespace dravalio.schoolmaster.month_gongmun
             string hang_nae = dgg[1, click_row_idx].Value.ToString();
             if (hang_nae == "") { return; }
 
-            int md_no = 0;
             string[] tag_add_split = tag_add.Split('_');
-            md_no = int.Parse(tag_add_split[4]);
+            int md_no = int.Parse(tag_add_split[4]);
 
 
             // The first character of the row text is a flag and is left out of the message.
-            string wwffii = "《 " + hang_nae.Substring(1) + " 》을 삭제하시겠습니까?";
+            string mess = "《 " + hang_nae.Substring(1) + " 》을 삭제하시겠습니까?";
 
 
-            kjuclass.Form1 fom1 = new kjuclass.Form1(kjuclass.Form1.Win_type.Yes_or_no, true, wwffii, "예", "아니오", "취소", kjuclass.Form1.poptext_aligion.Center);
+            kjuclass.Form1 fom1 = new kjuclass.Form1(kjuclass.Form1.Win_type.Yes_or_no, true, mess, "예", "아니오", "취소", kjuclass.Form1.poptext_aligion.Center);
 
             fom1.kju_margin_x = 20;
 
@@ -938,12 +916,7 @@ namespace dravalio.schoolmaster.month_gongmun
             fom1.kju_Parent_size = this.Size;
             fom1.kju_X_move = -10;
 
-
-
-
-            DialogResult a = fom1.ShowDialog();
-
-            if (a == DialogResult.Yes)
+            if (fom1.ShowDialog() == DialogResult.Yes)
             {
                 add_myschedule_nae(null, hang_nae, md_no);
                 refresh_all();
@@ -964,7 +937,7 @@ namespace dravalio.schoolmaster.month_gongmun
             if (click_row_idx == -1) return;
 
 
-            if (Class1.IsConnectedToInternet() == false)
+            if (!Class1.IsConnectedToInternet())
             {
                 show_popup_message("컴퓨터가 인터넷에 연결되지 않았습니다. 인터넷 연결을 확인하신 후에 다시 시도해 보세요.", kjuclass.Form1.image_selection.warning);
                 return;
@@ -976,9 +949,8 @@ namespace dravalio.schoolmaster.month_gongmun
             string hang_nae = dgg[1, click_row_idx].Value.ToString();
             if (hang_nae == "") { return; }
             string hang_nae_come = jj + hang_nae.Substring(1);
-            int md_no = 0;
             string[] tag_add_split = tag_add.Split('_');
-            md_no = int.Parse(tag_add_split[4]);
+            int md_no = int.Parse(tag_add_split[4]);
 
             add_myschedule_nae(hang_nae_come, hang_nae, md_no);
             refresh_all();
@@ -1173,7 +1145,7 @@ namespace dravalio.schoolmaster.month_gongmun
 
 
 
-            if (myschedule_changed == false) { return; }
+            if (!myschedule_changed) { return; }
             bool called = true;
             StringBuilder stb = new StringBuilder();
             for (int i = 0; i < myschedule.Count; i++)
@@ -1233,10 +1205,10 @@ namespace dravalio.schoolmaster.month_gongmun
 
             }
 
-            dravalio.web_hamsu.Form1 kf = new web_hamsu.Form1(1);
+            web_hamsu.Form1 kf = new web_hamsu.Form1(1);
             // A failed upload only shows a message. myschedule_changed is not reset here either
             // way.
-            if (kf.edit_web_textfile(g_server_my, stb.ToString()) == false)
+            if (!kf.edit_web_textfile(g_server_my, stb.ToString()))
             {
                 show_popup_message("일정을 웹서버에 올리는 데 실패했습니다.", kjuclass.Form1.image_selection.error);
             }
@@ -1392,26 +1364,26 @@ namespace dravalio.schoolmaster.month_gongmun
         {
             pop_myschedule_view_setting plvs = new pop_myschedule_view_setting();
 
-            string kwx = inicls.IniControl.getIni(".\\smm.ini", "setm", "myscheduleview");
+            string view_flags = inicls.IniControl.getIni(".\\smm.ini", "setm", "myscheduleview");
 
             // A missing key falls back to six '1's. load_my_view_option(bool) instead requires at
             // least nine characters.
-            if(kwx == "error") kwx = "111111";  // (안내,기념,초대,휴가,축하,모임,휴강,보강,약속 )
+            if(view_flags == "error") view_flags = "111111";  // (안내,기념,초대,휴가,축하,모임,휴강,보강,약속 )
 
-            plvs.G_server = kwx;
+            plvs.G_server = view_flags;
 
             if (plvs.ShowDialog() == DialogResult.OK)
             {
-                string alxx = plvs.G_server;
+                string new_flags = plvs.G_server;
 
-                inicls.IniControl.setIni(".\\smm.ini", "setm", "myscheduleview", alxx);
+                inicls.IniControl.setIni(".\\smm.ini", "setm", "myscheduleview", new_flags);
 
                 // Index 0 is the saved-personal-view preset, so the new setting takes effect.
                 comboBox_s1.SelectedIndex = 0;
 
                 // load_my_view_option only checks labels, and the view is saved from the labels on close.
                 reset_toolstriplabels();
-                load_my_view_option(alxx, true);
+                load_my_view_option(new_flags, true);
                 refresh_all();
             }
         }
@@ -1422,16 +1394,16 @@ namespace dravalio.schoolmaster.month_gongmun
                 return;
             }
 
-            string kwx = inicls.IniControl.getIni(".\\smm.ini", "setm", "myscheduleview");
+            string view_flags = inicls.IniControl.getIni(".\\smm.ini", "setm", "myscheduleview");
 
             // A value shorter than nine flags is replaced with nine '1's, one per type in the
             // comment below, so every type is shown.
-            if (kwx == "error" || kwx.Length < 9)
+            if (view_flags == "error" || view_flags.Length < 9)
             {
-                kwx = "111111111";  // (안내,기념,초대,휴가,축하,모임,휴강,보강,약속 )
+                view_flags = "111111111";  // (안내,기념,초대,휴가,축하,모임,휴강,보강,약속 )
             }
 
-            load_my_view_option(kwx, checkdok);
+            load_my_view_option(view_flags, checkdok);
         }
 
 
