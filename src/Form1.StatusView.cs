@@ -54,35 +54,27 @@ namespace dravalio.schoolmaster.month_gongmun
           this.show_gongmunschedule=false;
           this.show_suhang=false;
 
-          char c = naee[0];
-		  string c_s = c.ToString();
           
-          if (c_s == "1") 
+          if (naee[0] == '1') 
           { this.show_gongmun = true;
             this.show_gongmunschedule = true;
             if (checkdok) { 
               this.checkon_statelabel(this.toolStripStatusLabel8); 
             } 
           }
-          char b = naee[1];
-          string b_s = b.ToString();
-          if (b_s == "1") 
+          if (naee[1] == '1') 
           { this.show_bokmu = true;
             if (checkdok) { 
               this.checkon_statelabel(this.toolStripStatusLabel7); 
             } 
           }
-          char h = naee[2];
-          string h_s = h.ToString();
-          if (h_s == "1")
+          if (naee[2] == '1')
           { this.show_hangsa = true;
             if (checkdok) { 
               this.checkon_statelabel(this.toolStripStatusLabel5); 
             } 
           }
-          char sc = naee[3];
-          string sc_s = sc.ToString();
-          if (sc_s == "1") 
+          if (naee[3] == '1') 
           { 
             this.show_gongmun = true;
             this.show_myschedule = true;
@@ -90,18 +82,14 @@ namespace dravalio.schoolmaster.month_gongmun
               this.checkon_statelabel(this.toolStripStatusLabel1); 
             } 
           }
-          char rp = naee[4];
-	  string rp_s = rp.ToString();
-          if (rp_s == "1")
+          if (naee[4] == '1')
           { this.show_gongmun = true;
             this.show_replygongmun = true;
             if (checkdok) { 
               this.checkon_statelabel(this.toolStripStatusLabel3); 
             } 
           }
-          char gm = naee[5];
-          string gm_s = gm.ToString();
-          if (gm_s == "1")
+          if (naee[5] == '1')
           { 
             this.show_gongmun = true;
             this.show_gongjimemo = true;
@@ -109,9 +97,7 @@ namespace dravalio.schoolmaster.month_gongmun
               this.checkon_statelabel(this.toolStripStatusLabel2); 
             } 
           }
-          char rpm = naee[6];
-	  string rpm_s = rpm.ToString();
-          if (rpm_s == "1")
+          if (naee[6] == '1')
           { 
             this.show_gongmun = true;
             this.show_replygongmun_my = true;
@@ -119,18 +105,14 @@ namespace dravalio.schoolmaster.month_gongmun
               this.checkon_statelabel(this.toolStripStatusLabel4); 
             } 
           }
-          char hg = naee[7];
-          string hg_s = hg.ToString();
-          if (hg_s == "1")
+          if (naee[7] == '1')
           { 
             this.show_hangsa_g = true;
             if (checkdok) { 
               this.checkon_statelabel(this.toolStripStatusLabel6); 
             } 
           }
-	  char su = naee[8];
-          string su_s = su.ToString();
-          if (su_s == "1")
+          if (naee[8] == '1')
           { 
             this.show_suhang = true;
             if (checkdok) { 
@@ -158,11 +140,11 @@ namespace dravalio.schoolmaster.month_gongmun
 			// The wait cursor covers only the blocking download and is restored before any message
 			// or dialog is shown.
 			Cursor.Current = Cursors.WaitCursor;
-			List<string> cg = this.download_fromweb_search();
+			List<string> search_nae = this.download_fromweb_search();
 			Cursor.Current = Cursors.Default;
 			// A failed batch leaves this marker in place of its days (the list starts with the "0"
 			// slot), so a marker anywhere is a download failure.
-			if (cg.Contains("ロ"))
+			if (search_nae.Contains("ロ"))
 			{
 				this.show_popup_message("웹 서버에서 데이터를 불러오는 데 실패했습니다.\r\n"+
 				"인터넷 연결을 확인하신 후에 다시 시도해 보세요.", 
@@ -175,7 +157,7 @@ namespace dravalio.schoolmaster.month_gongmun
 			pop_sc.Come_my_donegongmun = this.my_donegongmun;
 			pop_sc.Come_my_donegongmun_ok = this.my_donegongmun_ok;
 			
-			pop_sc.Come_nae = cg;
+			pop_sc.Come_nae = search_nae;
 			pop_sc.Come_ghangsa = this.month_ghangsa;
 			pop_sc.Username_hakban = this.username_hakban;
             pop_sc.Username = this.username;
@@ -222,21 +204,20 @@ namespace dravalio.schoolmaster.month_gongmun
 				alls[i].Add(bb.ToString()); bb++;
 				alls[i].Add(bb.ToString()); bb++;
 			}
-			List<string> alls1 = new List<string>(8*7);
+			List<string> all_nae = new List<string>(8*7);
 			for (int i = 0; i<alls.Length; i++)
 			{
-				List<string> alls_1 = this.download_fromweb_allweeknae_atonce(alls[i]);
-				for (int j = 0; j<alls_1.Count; j++) { alls1.Add(alls_1[j]); }
+				List<string> batch_nae = this.download_fromweb_allweeknae_atonce(alls[i]);
+				for (int j = 0; j<batch_nae.Count; j++) { all_nae.Add(batch_nae[j]); }
 			}
 			
 			// The result starts with a "0" entry, followed by every 'ヲ'-separated piece of each
 			// downloaded string, in batch order.
 			List<string> return_nae = new List<string>(367);
 			return_nae.Add("0");
-			for (int i = 0; i<alls1.Count; i++)
+			for (int i = 0; i<all_nae.Count; i++)
 			{
-				string c = alls1[i];
-				foreach(string s in c.Split('ヲ'))
+				foreach(string s in all_nae[i].Split('ヲ'))
 				{ return_nae.Add(s); }
 			}
 			// Removes the first yuilidx_3m entries, and this count includes the leading "0".
