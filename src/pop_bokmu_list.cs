@@ -78,10 +78,10 @@ namespace dravalio.schoolmaster.month_gongmun
             // An entry opened to edit, view or delete takes the form of its own marker, whatever
             // the planner's kind (kind none opens every entry with ◆).
             if (mode >= 2 && nownae != "") headd = nownae.Substring(0, 1);
-            string kk = kind_name(headd);
-            string[] mt = { "편집", "추가", "수정", "보기", "삭제" };
-            Text = gongji ? mmdd + " 공지사항 " + mt[0] : kk + " " + mt[mode];
-            label_date.Text = gongji ? mmdd + " 공지사항 (" + kk + ")" : mmdd + (yuil != "" ? " (" + yuil + ")" : "") + " " + kk + " " + mt[mode];
+            string kind = kind_name(headd);
+            string[] mode_names = { "편집", "추가", "수정", "보기", "삭제" };
+            Text = gongji ? mmdd + " 공지사항 " + mode_names[0] : kind + " " + mode_names[mode];
+            label_date.Text = gongji ? mmdd + " 공지사항 (" + kind + ")" : mmdd + (yuil != "" ? " (" + yuil + ")" : "") + " " + kind + " " + mode_names[mode];
             comboBox_cat.SelectedIndex = 0;
             comboBox_type.SelectedIndex = 0;
             textBox_start.Text = textBox_end.Text = mmdd;
@@ -474,14 +474,14 @@ namespace dravalio.schoolmaster.month_gongmun
             if (more_ok)
             {
                 string t = mode == 2 ? clean(textBox_title.Text) : nownae.Split('コ')[0].Substring(1);
-                string pp = mode == 2 ? clean_list(textBox_person.Text) : (nownae.Split('コ').Length > 1 ? nownae.Split('コ')[1] : "");
-                string rp = clean(textBox_reply.Text);
+                string person = mode == 2 ? clean_list(textBox_person.Text) : (nownae.Split('コ').Length > 1 ? nownae.Split('コ')[1] : "");
+                string reply = clean(textBox_reply.Text);
                 string[] ori = nownae.Split('コ');
-                bool head_ch = !more_none && mode == 2 && (t != ori[0].Substring(1) || pp != (ori.Length > 1 ? ori[1] : ""));
-                if (upload_web_filelist.Count > 0 || dell_web_filelist.Count > 0 || rp != myreply_ori || head_ch)
+                bool head_ch = !more_none && mode == 2 && (t != ori[0].Substring(1) || person != (ori.Length > 1 ? ori[1] : ""));
+                if (upload_web_filelist.Count > 0 || dell_web_filelist.Count > 0 || reply != myreply_ori || head_ch)
                 {
-                    string w = t + "ヲ" + pp + "ヲ" + string.Join("レ", file_list);
-                    if (rp != "") w = w + "ヲ" + username_hakban + "コ" + rp;
+                    string w = t + "ヲ" + person + "ヲ" + string.Join("レ", file_list);
+                    if (reply != "") w = w + "ヲ" + username_hakban + "コ" + reply;
                     more_naelist.Add(nae_id + "ム" + w);
                 }
                 if (mydone_show && checkBox_mydone.Checked != mydone_ori)

@@ -53,14 +53,14 @@ namespace dravalio.schoolmaster.month_gongmun
             checks = new CheckBox[] { checkBox1 = new CheckBox(), checkBox2 = new CheckBox(), checkBox3 = new CheckBox(),
                 checkBox4 = new CheckBox(), checkBox5 = new CheckBox(), checkBox6 = new CheckBox(),
                 checkBox7 = new CheckBox(), checkBox8 = new CheckBox(), checkBox9 = new CheckBox() };
-            string[] tt = { "공문", "복무", "행사", "내일정", "회신", "공지메모", "내회신", "학사", "수행평가" };
+            string[] kinds = { "공문", "복무", "행사", "내일정", "회신", "공지메모", "내회신", "학사", "수행평가" };
             button_ok = new Button();
             button_cancel = new Button();
             SuspendLayout();
             for (int i = 0; i < checks.Length; i++)
             {
                 checks[i].Name = "checkBox" + (i + 1);
-                checks[i].Text = tt[i];
+                checks[i].Text = kinds[i];
                 checks[i].Checked = true;
                 checks[i].Location = new Point(15 + i % 3 * 105, 15 + i / 3 * 30);
                 checks[i].Size = new Size(100, 24);

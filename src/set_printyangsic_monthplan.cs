@@ -39,22 +39,22 @@ namespace dravalio.schoolmaster.set_printyangsic_monthplan
             string tit = inicls.IniControl.getIni(".\\print_monp.ini", "gyangsic", title_key);
             textBox_title.Text = (tit == "error" || tit == "") ? monthp.Form1.default_title(title_key) : tit;
             checkBox_ending.Checked = inicls.IniControl.getIni(".\\print_monp.ini", "gyangsic", "ending") != "1";
-            string cc = inicls.IniControl.getIni(".\\print_monp.ini", "set", "setting");
-            if (cc == "error" || cc.Length != 5)
+            string setting = inicls.IniControl.getIni(".\\print_monp.ini", "set", "setting");
+            if (setting == "error" || setting.Length != 5)
             {
-                cc = "11111";
+                setting = "11111";
             }
-            print_set = cc;
-            checkBox_toyo.Checked = cc[0] != '0';
+            print_set = setting;
+            checkBox_toyo.Checked = setting[0] != '0';
         }
 
         private void button_ok_Click(object sender, EventArgs e)
         {
             inicls.IniControl.setIni(".\\print_monp.ini", "gyangsic", title_key, textBox_title.Text.Trim());
             inicls.IniControl.setIni(".\\print_monp.ini", "gyangsic", "ending", checkBox_ending.Checked ? "0" : "1");
-            string dd = (checkBox_toyo.Checked ? "1" : "0") + print_set.Substring(1);
-            inicls.IniControl.setIni(".\\print_monp.ini", "set", "setting", dd);
-            changed_toyohuupil = dd[0] != print_set[0];
+            string new_set = (checkBox_toyo.Checked ? "1" : "0") + print_set.Substring(1);
+            inicls.IniControl.setIni(".\\print_monp.ini", "set", "setting", new_set);
+            changed_toyohuupil = new_set[0] != print_set[0];
             checkd_toyohuupil = checkBox_toyo.Checked;
             this.DialogResult = DialogResult.OK;
             this.Close();
