@@ -3,17 +3,7 @@ using System.Drawing;
 using System.Text;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using System.IO.Compression;
-
-using inicls;
-using System.Diagnostics.Eventing.Reader;
-
 using dravalio.schoolmaster.smhamsu;
-using dravalio.g_siilsu_get;
-using dravalio.web_hamsu;
-
-
-using static System.Convert;
 
 namespace dravalio.schoolmaster.month_gongmun
 {

@@ -1,12 +1,7 @@
-using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using System.Data.SqlClient;
-using dravalio.schoolmaster.smhamsu;
-using System.Net.Sockets;
-using System.Runtime.InteropServices;
 namespace dravalio.schoolmaster.month_gongmun
 {
     public partial class Form1 : Form

@@ -1,10 +1,6 @@
-using Microsoft.Win32;
-using System;
 using System.Collections.Generic;
 using System.Data.OleDb;
-using System.Linq;
 using System.Windows.Forms;
-using dravalio.web_hamsu;
 
 namespace dravalio.schoolmaster.month_gongmun
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using dravalio.schoolmaster.smhamsu;
 
 namespace dravalio.schoolmaster.month_gongmun
 {
