@@ -134,17 +134,17 @@ namespace dravalio.schoolmaster.month_gongmun
 
          
         
-        public Form1(string jj)
+        public Form1(string kind)
         {
             InitializeComponent();
 
             Icon = new Icon("smico6.i");
             cudown = new Cursor("curclic.cu");
-            joungryu = jj;
+            joungryu = kind;
             Cursor.Current = Cursors.WaitCursor;
             load_ini();
             set_arr_label();
-            if(jj == "1")
+            if(kind == "1")
             {
                 headd = "◆";
                 show_bokmu = false;
@@ -158,7 +158,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 comboBox_s1.DropDownStyle = ComboBoxStyle.DropDownList;
                 set_mymode_view(5);
             }
-            else if(jj == "2") //41 조연수
+            else if(kind == "2") //41 조연수
             {
                 headd = "▶";
                 show_bokmu = true;
@@ -169,7 +169,7 @@ namespace dravalio.schoolmaster.month_gongmun
                 load_bokmu_ini();
                 set_mymode_view(6);
             }
-            else if(jj == "3")
+            else if(kind == "3")
             {
                 mymode = true;
                 show_gongmun = true;
@@ -204,7 +204,7 @@ namespace dravalio.schoolmaster.month_gongmun
 
 
             }
-            else if(jj == "4")   //월별 학사일정....------------
+            else if(kind == "4")   //월별 학사일정....------------
             {
                 label_s1.Visible = comboBox_s1.Visible = comboBox_s2.Visible = comboBox_s3.Visible = label_s2.Visible = label_s3.Visible = false;
                 checkBox_bokmu.Text = "결재칸 인쇄";
@@ -231,7 +231,7 @@ namespace dravalio.schoolmaster.month_gongmun
             anyok = true;
         }
 
-        #region-------- Practice_mymode ------------무실행됨 ------------------------
+        #region-------- 창 없는 생성자 (검색 창에서 씀) ------------------------
         /// <summary>
         /// This constructor also skips InitializeComponent and touches no controls. It reads the
         /// login values from usd.ini and sets stok so the save paths are open.
@@ -249,15 +249,15 @@ namespace dravalio.schoolmaster.month_gongmun
             any_size = anysize;
             // The tag is split on '_' and indexes 1, 3 and 4 are read, so it needs at least five
             // parts or the constructor throws. The inline note gives an example layout.
-            string[] aa = any_tag.Split('_');   //tag    2015/03/기간9_3_5요일??_3.1??_1   mdno  //practice 하면서 변경사항이 생기므로 tag.text를 변형해서 실행함
-            any_mdno = aa[4];
-            click_weekt = aa[1];
+            string[] tag_split = any_tag.Split('_');   //tag    2015/03/기간9_3_5요일??_3.1??_1   mdno  //practice 하면서 변경사항이 생기므로 tag.text를 변형해서 실행함
+            any_mdno = tag_split[4];
+            click_weekt = tag_split[1];
             // An unknown weekday name maps to 0, the same as Sunday.
             click_yuilidx = get_firstidx_fromyuil(any_yuil);
 
             // The month is the text before the first '.' in the date part, so "3.1" gives "3".
-            click_month = aa[3].Split('.')[0];
-            click_mmdd = aa[3];
+            click_month = tag_split[3].Split('.')[0];
+            click_mmdd = tag_split[3];
             username = inicls.IniControl.getIni(".\\usd.ini", "login", "aname");
             userhak = inicls.IniControl.getIni(".\\usd.ini", "login", "ayear");
             userhakyun = userhak + "학년";
@@ -817,20 +817,20 @@ namespace dravalio.schoolmaster.month_gongmun
                 // The tag is split on '_': part 0 is the cell index from 0 to 41, part 1 is the
                 // week and part 2 is the weekday index. The "공지사항" tag has no such parts, so it
                 // keeps the previous selection.
-                string[] aa = click_label.Tag.ToString().Split('_');  //tagValue  3_3_1.1_3.1
-                click_weekt = aa[1];
-                click_label_idx = get_label_rowidx(aa[0]);
-                click_yuilidx = int.Parse(aa[2]);
+                string[] tag_split = click_label.Tag.ToString().Split('_');  //tagValue  3_3_1.1_3.1
+                click_weekt = tag_split[1];
+                click_label_idx = get_label_rowidx(tag_split[0]);
+                click_yuilidx = int.Parse(tag_split[2]);
             }
             show_edit_click_date();
         }
         //---------------공지사항 공지사항-------------
         private void label_gongji_Click(object sender, EventArgs e)  //공지사항
         {
-            Label aa = (Label)sender;
-            if (aa.Tag.ToString() != "공지사항")
+            Label gongji_label = (Label)sender;
+            if (gongji_label.Tag.ToString() != "공지사항")
             {
-                string[] tagArr = aa.Tag.ToString().Split('_');  //tagValue  3_3_1.1_3.1
+                string[] tagArr = gongji_label.Tag.ToString().Split('_');  //tagValue  3_3_1.1_3.1
                 click_weekt = tagArr[1];
                 click_label_idx = get_label_rowidx(tagArr[0]);
                 click_yuilidx = int.Parse(tagArr[2]);
@@ -858,12 +858,12 @@ namespace dravalio.schoolmaster.month_gongmun
         {
             // Maps a cell index from 0 to 41 to its week row, 7 cells per row. For example, 13
             // gives 1 and 14 gives 2. Anything above 34 falls into row 5.
-            int aa = int.Parse(idx);
-            if (aa <= 6) return 0;
-            else if (aa <= 13) return 1;
-            else if (aa <= 20) return 2;
-            else if (aa <= 27) return 3;
-            else if (aa <= 34) return 4;
+            int cell_idx = int.Parse(idx);
+            if (cell_idx <= 6) return 0;
+            else if (cell_idx <= 13) return 1;
+            else if (cell_idx <= 20) return 2;
+            else if (cell_idx <= 27) return 3;
+            else if (cell_idx <= 34) return 4;
             return 5;
         }
          //---------------------공통메뉴 입력 수정 삽입다른달
@@ -1010,9 +1010,9 @@ namespace dravalio.schoolmaster.month_gongmun
             // myschedule[0] holds all twelve month memos joined by 'コ', in January-to-December
             // order. Fewer than twelve parts gives an empty memo. The list must not be empty, and
             // mm must be between 1 and 12.
-            string[] aa = myschedule[0].Split('コ');
-            if (aa.Length < 12) return "";
-            return aa[int.Parse(mm) - 1];
+            string[] memos = myschedule[0].Split('コ');
+            if (memos.Length < 12) return "";
+            return memos[int.Parse(mm) - 1];
         }
 
         private void 복무사항추가및수정ToolStripMenuItem_Click(object sender, EventArgs e)
