@@ -918,10 +918,10 @@ namespace dravalio.schoolmaster.month_gongmun
 
 
         /// <summary>
-        /// Sets an entry's first-character flag to jj ("0" from 숨기기, "1" from 보이기) by swapping the
+        /// Sets an entry's first character to flag ("0" from 숨기기, "1" from 보이기) by swapping the
         /// old text for the reflagged text.
         /// </summary>
-        void hide_myschedule_nae(string jj)
+        void hide_myschedule_nae(string flag)
         {
 
             if (click_row_idx == -1) return;
@@ -938,7 +938,7 @@ namespace dravalio.schoolmaster.month_gongmun
             string tag_add = dgg.Tag.ToString();
             string hang_nae = dgg[1, click_row_idx].Value.ToString();
             if (hang_nae == "") { return; }
-            string hang_nae_come = jj + hang_nae.Substring(1);
+            string hang_nae_come = flag + hang_nae.Substring(1);
             string[] tag_add_split = tag_add.Split('_');
             int md_no = int.Parse(tag_add_split[4]);
 

@@ -955,9 +955,9 @@ namespace dravalio.schoolmaster.month_gongmun
         {
             // Each wrapper creates its own web helper and disposes it after the single call.
             dravalio.web_hamsu.Form1 webham = new dravalio.web_hamsu.Form1(1);
-            string rrr = load_gongji(webham);
+            string nae = load_gongji(webham);
             webham.Dispose();
-            return rrr;
+            return nae;
         }
         private string load_gongji(dravalio.web_hamsu.Form1 webham)
         {
@@ -977,9 +977,9 @@ namespace dravalio.schoolmaster.month_gongmun
         public string load_weekt_nae(string weekt)
         {
             dravalio.web_hamsu.Form1 webham = new dravalio.web_hamsu.Form1(1);
-            string rrr = load_weekt_nae(weekt, webham);
+            string nae = load_weekt_nae(weekt, webham);
             webham.Dispose();
-            return rrr;
+            return nae;
         }
         public string load_weekt_nae(string weekt, dravalio.web_hamsu.Form1 webham)
         {
@@ -998,9 +998,9 @@ namespace dravalio.schoolmaster.month_gongmun
         private string load_weekt_nae2(string weekt, string weekt2)
         {
             dravalio.web_hamsu.Form1 webham = new dravalio.web_hamsu.Form1(1);
-            string rrr = load_weekt_nae2(weekt, weekt2, webham);
+            string nae = load_weekt_nae2(weekt, weekt2, webham);
             webham.Dispose();
-            return rrr;
+            return nae;
         }
         private string load_weekt_nae2(string weekt, string weekt2, dravalio.web_hamsu.Form1 webham)
         {
@@ -1019,9 +1019,9 @@ namespace dravalio.schoolmaster.month_gongmun
         private string load_weekt_nae_morefilenae(string weekt, string morefile)
         {
             dravalio.web_hamsu.Form1 webham = new dravalio.web_hamsu.Form1(1);
-            string rrr = load_weekt_nae_morefilenae(weekt, webham, morefile);
+            string nae = load_weekt_nae_morefilenae(weekt, webham, morefile);
             webham.Dispose();
-            return rrr;
+            return nae;
         }
     }
 }
